@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// Wires the on-screen buttons to the OnePunch found at Start. Each skill button is shown only when
+/// its cooldown is ready.
+/// </summary>
+public class Control6 : MonoBehaviour
+{
+    public OnePunch player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+
+    float a;
+    float b;
+    float c;
+    float aMax;
+    float bMax;
+    float cMax;
+    // Start is called before the first frame update
+    void Start()
+    {
+        player = FindObjectOfType<OnePunch>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Chan is hidden while the game is paused (timeScale 0).
+        if(Time.timeScale == 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+        // OnePunch's skill methods do not check cooldowns, so hiding b1..b3 is what limits them.
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fHoi()
+    {
+        player.HoiSkil();
+    }
+    public void gThoiHoi()
+    {
+        player.ThoiHoi();
+    }
+    public void hSkill1()
+    {
+        player.Skill1();
+    }
+    public void iSkill2()
+    {
+        player.Skill2();
+    }
+    public void kSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class Ctr20_20 : MonoBehaviour
+{
+	public GrayJ player;
+	public GameObject b1, b2, b3;
+	public GameObject Chan;
+	float a, b, c;
+	float aMax, bMax, cMax;
+
+
+
+
+	void Start()
+	{
+		// The panel stays active only on the owning client.
+		if (GetComponent<PhotonView> ().isMine) {
+			gameObject.SetActive (true);
+		} else {
+			gameObject.SetActive (false);
+		}
+
+
+		player = FindObjectOfType<GrayJ> ();
+	}
+
+		void Update() {
+
+
+		if(player == null){
+			player = FindObjectOfType<GrayJ>();}
+
+		// Controls are hidden while paused or once the player's health is gone.
+		if(Time.timeScale == 0 || player.mau <= 0) {
+			Chan.SetActive(false);}else{ Chan.SetActive(true);}
+		// Each skill button shows once its timer reaches that skill's max.
+		if(player.t1 >= player.max1){
+			b1.SetActive(true);
+		}else{
+			b1.SetActive(false);
+		}
+		if(player.t2 >= player.max2){
+			b2.SetActive(true);
+		}else{
+			b2.SetActive(false);
+		}
+		if(player.t3 >= player.max3){
+			b3.SetActive(true);
+		}else{
+			b3.SetActive(false);
+		}
+	}
+	public void cLeft(){
+		player.Left();
+
+	}
+	public void cRight(){
+		player.Right();
+	}
+	public void cThoi(){
+		player.Thooi();
+	}
+	public void dJumpp(){
+		player.JuMp();
+	}
+	public void eAttackkkk(){
+		player.ATTACKK();
+	}
+	public void fHoi(){
+		player.HoiSkil();
+	}
+	public void gThoiHoi(){
+		player.ThoiHoi();
+	}
+	public void hSkill1(){
+		player.Skill1();
+	}
+	public void iSkill2(){
+		player.Skill2();
+	}
+	public void kSkill3(){
+		player.Skill3();
+	}
+}

@@ -1,0 +1,103 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch-button relay to YughiH. It disables itself on clients that do not own its PhotonView.
+/// </summary>
+public class Ctr23 : MonoBehaviour
+{
+
+    public YughiH player;
+
+    public GameObject b1, b2,b3,Chan;
+    GameObject En;
+
+    float a, b, c;
+    float aMax, bMax, cMax;
+    // Use this for initialization
+    void Start()
+    {
+        if (GetComponent<PhotonView>().isMine)
+        {
+            gameObject.SetActive(true);
+
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+
+        player = FindObjectOfType<YughiH>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(En==null)
+        {En=GameObject.FindGameObjectWithTag("ene");}
+        if (player == null) { player = FindObjectOfType<YughiH>(); }
+
+        // Controls under Chan are hidden while paused, when no "ene" object exists yet, or once
+        // player.mau reaches 0.
+        if (Time.timeScale == 0 || En == null || player.mau <= 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+
+        // Each skill button shows only when that cooldown has reached its max.
+        if (player.t1 >= player.max1) { b1.SetActive(true); }
+        else { b1.SetActive(false); }
+        if (player.t2 >= player.max2) { b2.SetActive(true); }
+        else { b2.SetActive(false); }
+        if (player.t3 >= player.max3) { b3.SetActive(true); }
+        else { b3.SetActive(false); }
+
+
+
+    }
+
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fHoi()
+    {
+        player.HoiSkil();
+    }
+    public void gThoiHoi()
+    {
+        player.ThoiHoi();
+    }
+    public void hSkill1()
+    {
+        player.Skill1();
+    }
+    public void iSkill2()
+    {
+        player.Skill2();
+    }
+    public void kSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,122 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Same panel as Ctr4, driving ErzaJ; it does not wait for an "ene" opponent before showing
+/// controls.
+/// </summary>
+public class Ctr4_4 : MonoBehaviour
+{
+    public ErzaJ player;
+    public GameObject b1;
+    public GameObject b2;
+    public GameObject b3;
+    public GameObject Chan;
+    private float a;
+    private float b;
+    private float c;
+    private float aMax;
+    private float bMax;
+    private float cMax;
+
+    // Use this for initialization
+    void Start()
+    {
+        // Only the owning client keeps the panel; remote copies deactivate themselves, so their
+        // Update never runs.
+        if (GetComponent<PhotonView>().isMine)
+        {
+            gameObject.SetActive(true);
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+        player = FindObjectOfType<ErzaJ>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (player == null)
+        {
+            player = FindObjectOfType<ErzaJ>();
+        }
+        // The panel is hidden while paused or once health reaches zero.
+        if (Time.timeScale == 0 || player.mau <= 0)
+        {
+            Chan.SetActive(false);
+        }
+        else
+        {
+            Chan.SetActive(true);
+        }
+
+        // A skill button appears only when its timer has reached its max, so the button is the
+        // only cooldown gate.
+        if (player.t1 >= player.max1)
+        {
+            b1.SetActive(true);
+        }
+        else
+        {
+            b1.SetActive(false);
+        }
+        if (player.t2 >= player.max2)
+        {
+            b2.SetActive(true);
+        }
+        else
+        {
+            b2.SetActive(false);
+        }
+        if (player.t3 >= player.max3)
+        {
+            b3.SetActive(true);
+        }
+        else
+        {
+            b3.SetActive(false);
+        }
+    }
+    public void cLeft()
+    {
+        player.Left();
+    }
+    public void cRight()
+    {
+        player.Right();
+    }
+    public void cThoi()
+    {
+        player.Thooi();
+    }
+    public void dJumpp()
+    {
+        player.JuMp();
+    }
+    public void eAttackkkk()
+    {
+        player.ATTACKK();
+    }
+    public void fHoi()
+    {
+        player.HoiSkil();
+    }
+    public void gThoiHoi()
+    {
+        player.ThoiHoi();
+    }
+    public void hSkill1()
+    {
+        player.Skill1();
+    }
+    public void iSkill2()
+    {
+        player.Skill2();
+    }
+    public void kSkill3()
+    {
+        player.Skill3();
+    }
+}

@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch panel for KenshiJ that forwards presses and shows b1..b3 once each skill's clock reaches
+/// its max.
+/// </summary>
+public class Ctr5_5 : MonoBehaviour {
+    public KenshiJ player;
+	public GameObject b1, b2, b3, Chan;
+	private float a, b, c, aMax, bMax, cMax;
+	// Use this for initialization
+	void Start () {
+        // The panel stays active only on the owning client.
+        if (GetComponent<PhotonView>().isMine)
+        {
+            this.gameObject.SetActive(true);
+        }
+        else
+        {
+            this.gameObject.SetActive(false);
+        }
+        player = FindObjectOfType<KenshiJ>();
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (player == null)
+        {
+            player = FindObjectOfType<KenshiJ>();
+        }
+		// Unlike Ctr5, controls hide only when paused or out of health.
+		if(Time.timeScale == 0||player.mau <=0)
+		{
+			Chan.SetActive(false);
+		}
+		else
+		{
+			Chan.SetActive(true);
+		}
+	    if(player.t1 >= player.max1)
+		{
+			b1.SetActive(true);
+		}
+		else
+		{
+			b1.SetActive(false);
+		}
+		if(player.t2 >= player.max2)
+		{
+			b2.SetActive(true);
+		}
+		else
+		{
+			b2.SetActive(false);
+		}
+		if(player.t3 >= player.max3)
+		{
+			b3.SetActive(true);
+		}
+		else
+		{
+			b3.SetActive(false);
+		}
+	}
+	public void cLeft()
+	{
+		player.Left ();
+	}
+	public void cRight()
+	{
+		player.Right ();
+	}
+	public void cThoi()
+	{
+		player.Thooi();
+	}
+	public void dJumpp()
+	{
+		player.JuMp ();
+	}
+	public void eAttackkkk()
+	{
+		player.ATTACKK ();
+	}
+	public void fHoi()
+	{
+		player.HoiSkil();
+	}
+	public void gThoiHoi()
+	{
+		player.ThoiHoi();
+	}
+	public void hSkill1()
+	{
+		player.Skill1 ();
+	}
+	public void iSkill2()
+	{
+		player.Skill2 ();
+	}
+	public void kSkill3()
+	{
+		player.Skill3 ();
+	}
+}

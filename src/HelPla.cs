@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Player-side copy of the enemy health bar, again with static health shared by the whole game.
+/// </summary>
+public class HelPla : MonoBehaviour {
+	public float mauMax;
+	public float ma;
+	static public float  Mau;
+	static NetworkView Net;
+	// Use this for initialization
+	void Start () {
+		Mau = mauMax;
+		Net = GetComponent<NetworkView> ();
+	}
+
+	// Update is called once per frame
+	void Update () {
+		ma = Mau;
+		if (Mau >= 0) {
+			transform.localScale = new Vector3 (Mau / mauMax, 1, 1);
+		} else {
+			transform.localScale = new Vector3 (0, 1, 1);
+		}
+	}
+	public static void TruMau(){
+		Net.RPC ("TruMau1", RPCMode.AllBuffered);
+	}
+	public static void TruNhiuMau(){
+		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered);
+	}
+	[PunRPC]
+	void TruMau1(){
+		// Like the enemy bar, each receiver takes off an amount tied to its own frame time.
+		Mau -= 1.5f*Time.deltaTime;
+	}
+	[PunRPC]
+	void TruNhiuMau1(){
+		Mau -= 2.5f*Time.deltaTime;
+	}
+}

@@ -1,0 +1,641 @@
+using UnityEngine;
+
+/// <summary>
+/// Controller for one networked fighter: touch input sets flags, Update turns them into velocity,
+/// timers and health, and two RPCs mirror the health bar and animator on every client.
+/// </summary>
+public class MadaraH : MonoBehaviour
+{
+    private Rigidbody2D mybody;
+    private Animator myanim;
+
+
+    public float speed;
+    public float jumpHigh;
+
+    bool R;
+    bool L;
+
+    public bool ground;
+    public bool doubleJump;
+    public Transform ce;
+
+    public LayerMask las;
+
+    public bool att;
+    public float attTimer;
+    public float MaxAttTimer;
+
+    public bool sk1, sk2, sk3;
+    public float demSkil1, demSkil2, demSkil3;
+
+    public float t1, t2, t3;
+    public float max1, max2, max3;
+
+    public bool hurt;
+    public bool hurt1, hurt2;
+
+    public float hu1;
+    public float hu2;
+    float ht1, ht2;
+
+    public bool die;
+
+    public bool chet;
+
+    public float MauMax;
+    public float mau;
+
+    public bool hoi;
+
+    public bool dinh;
+
+    GameObject plaa;
+    public GameObject MMa;
+
+    /// <summary>
+    /// c counts direction presses for the double-tap dash; a times the window after the first
+    /// press, b = 0.5 s.
+    /// </summary>
+    int c;
+    float a, b = 0.5f;
+
+    void Start()
+    {
+      
+        mau = MauMax;
+        t1 = 0;
+        t2 = 0;
+        t3 = 0;
+
+        mybody = GetComponent<Rigidbody2D>();
+        myanim = GetComponent<Animator>();
+
+        // Found by tag "Mau"; MadaraJ uses "Mau1", so each class drives its own bar.
+        MMa = GameObject.FindGameObjectWithTag("Mau");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Cooldowns advance only once an object tagged "ene" exists, so they stay frozen until an
+        // opponent appears.
+        if (plaa == null)
+        {
+            plaa = GameObject.FindGameObjectWithTag("ene");
+        }
+        else
+        {
+            t1 += Time.deltaTime;
+            t2 += Time.deltaTime;
+            t3 += Time.deltaTime;
+        }
+        // Added on top of the normal rate: holding recharge for one second advances each cooldown
+        // by three.
+        if (hoi)
+        {
+            t1 += 2 * Time.deltaTime;
+            t2 += 2 * Time.deltaTime;
+            t3 += 2 * Time.deltaTime;
+        }
+        // chet is never cleared here, so the death state persists.
+        if (mau <= 0)
+        {
+            chet = true;
+        }
+
+        // Sent every frame by every copy; each client rescales the bar from its own mau.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+
+        // Only the owner broadcasts animator state. Speed is sent unsigned because facing comes
+        // from scale.
+        if (GetComponent<PhotonView>().isMine)
+        {
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, (Mathf.Abs(mybody.velocity.x)));
+        }
+
+        // Measured after the RPC, so the animator receives last frame's ground value.
+        ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
+
+        // Skipped while hurt, dying or pinned to a wall in the air, so knockback velocity is not
+        // overwritten.
+        if (!hurt && !dinh && !die)
+        {
+            if (L)
+            {
+                mybody.velocity = new Vector2(-speed, mybody.velocity.y);
+            }
+
+            if (R)
+            {
+                mybody.velocity = new Vector2(speed, mybody.velocity.y);
+            }
+        }
+        if (ground)
+        {
+            doubleJump = false;
+        }
+
+        if (att)
+        {
+            attTimer += Time.deltaTime;
+            if (attTimer > MaxAttTimer)
+            {
+                attTimer = 0;
+                att = false;
+            }
+        }
+
+        // Dash: a second press within b seconds makes c 2 and sets 15x speed for one frame, e.g.
+        // speed 10 gives 150. Presses in either direction count.
+        if (c == 1)
+        {
+            a += Time.deltaTime;
+            if (a > b)
+            {
+                c = 0;
+                a = 0;
+            }
+        }
+        else if (c == 2)
+        {
+            if (L)
+            {
+                mybody.velocity = new Vector2(-speed * 15, mybody.velocity.y);
+            }
+
+            if (R)
+            {
+                mybody.velocity = new Vector2(speed * 15, mybody.velocity.y);
+            }
+            a = 0;
+            c = 0;
+        }
+
+        // A running skill zeroes jumpHigh; on expiry it becomes 12, not the inspector value.
+        // Skill1 lasts just over 1 s, Skill2 just over 2 s.
+        if (sk1)
+        {
+            jumpHigh = 0;
+            demSkil1 += Time.deltaTime;
+            if (demSkil1 > 1)
+            {
+                jumpHigh = 12;
+                demSkil1 = 0;
+                sk1 = false;
+            }
+        }
+        else
+        {
+            demSkil1 = 0;
+        }
+
+        if (sk2)
+        {
+            jumpHigh = 0;
+            demSkil2 += Time.deltaTime;
+            if (demSkil2 > 2)
+            {
+                jumpHigh = 12;
+                demSkil2 = 0;
+                sk2 = false;
+            }
+        }
+        else
+        {
+            demSkil2 = 0;
+        }
+
+        // Skill3 also slows movement to 5 for just over 10 s, then sets speed to exactly 10.
+        if (sk3)
+        {
+            speed = 5;
+            jumpHigh = 0;
+            demSkil3 += Time.deltaTime;
+            if (demSkil3 > 10)
+            {
+                speed = 10;
+                jumpHigh = 12;
+                demSkil3 = 0;
+                sk3 = false;
+            }
+        }
+        else
+        {
+            demSkil3 = 0;
+        }
+
+        // 1.5 health per second for hu1 seconds, e.g. hu1 = 2 costs 3. Whichever of hurt1 and
+        // hurt2 ends first clears hurt and die for both.
+        if (hurt1)
+        {
+            hoi = false;
+            mau -= 1.5f * Time.deltaTime;
+            ht1 += Time.deltaTime;
+            if (ht1 > hu1)
+            {
+                die = false;
+                ht1 = 0;
+                hurt = false;
+                hurt1 = false;
+            }
+        }
+
+        if (hurt2)
+        {
+            hoi = false;
+            mau -= 2.5f * Time.deltaTime;
+            ht2 += Time.deltaTime;
+            if (ht2 > hu2)
+            {
+                die = false;
+                ht2 = 0;
+                hurt = false;
+                hurt2 = false;
+            }
+        }
+    }
+
+    [PunRPC]
+    void Mauu()
+    {
+        if (mau > 0)
+        {
+            MMa.transform.localScale = new Vector3(mau / MauMax, 1, 1);
+        }
+        else
+        {
+            MMa.transform.localScale = new Vector3(0, 1, 1);
+        }
+    }
+
+    [PunRPC]
+    void Aniim(bool gr, bool at, bool s1s, bool s2s, bool s3s, bool hurtt, bool diee, bool hhoh, bool chett, float sp)
+    {
+        myanim.SetBool("ground", gr);
+        myanim.SetBool("att", at);
+        myanim.SetBool("skil1", s1s);
+        myanim.SetBool("skil2", s2s);
+        myanim.SetBool("skil3", s3s);
+        myanim.SetBool("hurt", hurtt);
+        myanim.SetBool("die", diee);
+        myanim.SetBool("hoi", hhoh);
+        myanim.SetBool("chet", chett);
+        myanim.SetFloat("speed", sp);
+    }
+
+    /// <summary>
+    /// Scale sign is the facing that ATTACKK reads. Presses while hurt, dying or dead don't count
+    /// toward a dash.
+    /// </summary>
+    public void Left()
+    {
+        transform.localScale = new Vector3(-3, 3, 1);
+        L = true;
+        if (!hurt && !die && !chet)
+        {
+            c++;
+        }
+    }
+    public void Right()
+    {
+        transform.localScale = new Vector3(3, 3, 1);
+        R = true;
+        if (!hurt && !die && !chet)
+        {
+            c++;
+        }
+    }
+
+    public void Thooi()
+    {
+        R = false;
+        L = false;
+        mybody.velocity = new Vector2(0, mybody.velocity.y);
+    }
+
+    public void HoiSkil()
+    {
+        hoi = true;
+    }
+
+    public void ThoiHoi()
+    {
+        hoi = false;
+    }
+
+    /// <summary>
+    /// Both checks see the same ground value, so a grounded press jumps once; one more jump is
+    /// allowed in the air.
+    /// </summary>
+    public void JuMp()
+    {
+        if (ground)
+        {
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
+        }
+        if (!ground && !doubleJump)
+        {
+            mybody.velocity = new Vector2(mybody.velocity.x, jumpHigh);
+            doubleJump = true;
+
+        }
+    }
+
+    public void ATTACKK()
+    {
+        att = true;
+        if (transform.localScale.x > 0)
+        {
+            mybody.velocity = new Vector2(speed / 4, mybody.velocity.y);
+        }
+        else
+        {
+            mybody.velocity = new Vector2(-speed / 4, mybody.velocity.y);
+        }
+    }
+
+    /// <summary>
+    /// Requires ground, no hurt, no recharge and no other skill, so only one skill edits speed and
+    /// jumpHigh at a time.
+    /// </summary>
+    public void Skill1()
+    {
+        if (!hurt && !sk3 && !sk2 && !hoi && ground)
+        {
+            t1 = 0;
+            sk1 = true;
+        }
+    }
+    public void Skill2()
+    {
+        if (!hurt && !sk3 && !sk1 && !hoi && ground)
+        {
+            t2 = 0;
+            sk2 = true;
+        }
+    }
+    public void Skill3()
+    {
+        if (!hurt && !sk1 && !sk2 && !hoi && ground)
+        {
+            t3 = 0;
+            sk3 = true;
+        }
+    }
+
+    [PunRPC]
+    void AudiDau()
+    {
+        GetComponent<AudioSource>().Play();
+    }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.tag == "danh")
+        {
+            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            hurt = true;
+            hurt1 = true;
+            // Range(1, 9) on ints gives 1..8: a 1-in-8 chance of full-speed knockback with die;
+            // otherwise half speed, always away from the collider.
+            int x = Random.Range(1, 9);
+            if (x == 1)
+            {
+                die = true;
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed, 0);
+                }
+            }
+            else
+            {
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed / 2, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed / 2, 0);
+                }
+            }
+        }
+
+        if (col.tag == "da")
+        {
+            hurt = true;
+            hurt1 = true;
+
+            int x = Random.Range(1, 9);
+            if (x == 1)
+            {
+                die = true;
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed, 0);
+                }
+            }
+            else
+            {
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed / 2, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed / 2, 0);
+                }
+            }
+        }
+        if (col.tag == "cau")
+        {
+            hurt = true;
+            hurt2 = true;
+
+            int x = Random.Range(1, 9);
+            if (x == 1)
+            {
+                die = true;
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed, 0);
+                }
+            }
+            else
+            {
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed / 2, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed / 2, 0);
+                }
+            }
+        }
+        // These tags always set die. len and xg scale jumpHigh, which is 0 during a skill, so they
+        // launch nothing then.
+        if (col.tag == "box")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+        }
+
+        if (col.tag == "bay")
+        {
+            hurt = true;
+            hurt1 = true;
+            die = true;
+
+            if (transform.position.x > col.transform.position.x)
+            {
+                mybody.velocity = new Vector2(speed, jumpHigh);
+            }
+            else
+            {
+                mybody.velocity = new Vector2(-speed, jumpHigh);
+
+            }
+        }
+
+        if (col.tag == "len")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+
+            mybody.velocity = new Vector2(0, jumpHigh * 2);
+
+        }
+
+        if (col.tag == "xg")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+
+            mybody.velocity = new Vector2(0, -jumpHigh * 2);
+
+        }
+
+        if (col.tag == "kik")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+
+            if (transform.position.x > col.transform.position.x)
+            {
+                mybody.velocity = new Vector2(speed, jumpHigh);
+            }
+            else
+            {
+                mybody.velocity = new Vector2(-speed, jumpHigh);
+
+            }
+        }
+
+        if (col.tag == "pun")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+
+            if (transform.position.x > col.transform.position.x)
+            {
+                mybody.velocity = new Vector2(speed * 2, jumpHigh);
+            }
+            else
+            {
+                mybody.velocity = new Vector2(-speed * 2, jumpHigh);
+
+            }
+        }
+    }
+    /// <summary>
+    /// Repeats every physics step while overlapping, so drain restarts as soon as a hurt timer ends
+    /// and "cau" rerolls each step.
+    /// </summary>
+    void OnTriggerStay2D(Collider2D col)
+    {
+        if (col.tag == "box")
+        {
+            hurt = true;
+            hurt2 = true;
+            die = true;
+        }
+        if (col.tag == "giu")
+        {
+            hurt = true;
+            hurt1 = true;
+        }
+        if (col.tag == "cau")
+        {
+            hurt = true;
+            hurt2 = true;
+
+            int x = Random.Range(1, 9);
+            if (x == 1)
+            {
+                die = true;
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed, 0);
+                }
+            }
+            else
+            {
+                if (transform.position.x > col.transform.position.x)
+                {
+                    mybody.velocity = new Vector2(speed / 2, 0);
+                }
+                else
+                {
+                    mybody.velocity = new Vector2(-speed / 2, 0);
+                }
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// Runs per contact: dinh is true only against a wall while airborne; another contact in the
+    /// same step resets it.
+    /// </summary>
+    void OnCollisionStay2D(Collision2D col)
+    {
+        if(col.gameObject.tag == "wall"  && !ground)
+        {
+            dinh = true;
+        }
+        else
+        {
+            dinh = false;
+        }
+        
+    }
+
+    void OnCollisionExit2D(Collision2D col)
+    {
+        if(col.gameObject.tag == "wall")
+        {
+            dinh = false;
+        }
+    }
+}
