@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using Xunit;
+
+// The engine stand-in keeps one scene for the whole process, so tests run one at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>Runs the start program as its command line would, and returns what it printed.</summary>
+static class StartRun
+{
+	public static string Run (params string[] args)
+	{
+		StringWriter output = new StringWriter ();
+		TextWriter old = Console.Out;
+		Console.SetOut (output);
+		try {
+			Assert.Equal (0, Program.Main (args));
+		} finally {
+			Console.SetOut (old);
+		}
+		return output.ToString ();
+	}
+
+	/// <summary>A settings file of the test's own that does not exist yet.</summary>
+	public static string NewPrefs ()
+	{
+		return Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ("N") + ".prefs");
+	}
+}
