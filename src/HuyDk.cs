@@ -7,7 +7,7 @@ public class HuyDk : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (HelPla.Mau <= 0 || HelEne.Mau <= 0) {
+		if (HealthPla.Mau <= 0 || HealthEne.Mau <= 0) {
 			Destroy (gameObject);
 		}
 	}

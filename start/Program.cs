@@ -10,41 +10,24 @@ using UnityEngine;
 ///
 ///   start SCENE [--option=value ...] [command ...]
 ///
-/// Options: --prefs=FILE keeps the saved settings (default game.prefs), --seed=N seeds Random.
-/// A command is a button of the scene, or wait=SECONDS to let time run (one second if no value).
+/// Options: --prefs=FILE keeps the saved settings (default game.prefs), --seed=N seeds Random; a
+/// scene may take more. A command is a button of the scene, or wait=SECONDS to let time run (one
+/// second if no value).
 /// </summary>
 public static class Program
 {
 	public static int Main (string[] args)
 	{
-		if (args.Length == 0) {
+		Scene scene = args.Length == 0 ? null : Open (args);
+		if (scene == null) {
 			Console.Error.WriteLine ("usage: start SCENE [--option=value ...] [command ...]; scenes: " + string.Join (", ", Scene.Names));
 			return 2;
 		}
-		Dictionary<string, string> options = new Dictionary<string, string> ();
-		List<string> commands = new List<string> ();
-		for (int i = 1; i < args.Length; i++) {
-			if (args [i].StartsWith ("--")) {
-				string[] kv = args [i].Substring (2).Split ('=', 2);
-				options [kv [0]] = kv.Length > 1 ? kv [1] : "";
-			} else {
-				commands.Add (args [i]);
-			}
-		}
-		Scene scene = Scene.Create (args [0]);
-		if (scene == null) {
-			Console.Error.WriteLine ("unknown scene " + args [0] + "; scenes: " + string.Join (", ", Scene.Names));
-			return 2;
-		}
-		string value;
-		PlayerPrefs.FilePath = options.TryGetValue ("prefs", out value) ? value : "game.prefs";
-		UnityEngine.Random.InitState (options.TryGetValue ("seed", out value) ? int.Parse (value) : 1);
-		Host.Clear ();
-		scene.Options = options;
-		scene.Build ();
-		scene.Settle ();
 		scene.Print ();
-		foreach (string command in commands) {
+		foreach (string command in args) {
+			if (command == args [0] || command.StartsWith ("--")) {
+				continue;
+			}
 			Console.WriteLine ("> " + command);
 			string[] parts = command.Split ('=', 2);
 			if (parts [0] == "wait") {
@@ -56,5 +39,28 @@ public static class Program
 			scene.Print ();
 		}
 		return 0;
+	}
+
+	/// <summary>Builds the scene named first with the options that follow, and runs it until it is
+	/// ready for the first command. Null for a scene that the start lacks.</summary>
+	public static Scene Open (params string[] args)
+	{
+		Scene scene = Scene.Create (args [0]);
+		if (scene == null) {
+			return null;
+		}
+		foreach (string arg in args) {
+			if (arg.StartsWith ("--")) {
+				string[] kv = arg.Substring (2).Split ('=', 2);
+				scene.Options [kv [0]] = kv.Length > 1 ? kv [1] : "";
+			}
+		}
+		string value;
+		PlayerPrefs.FilePath = scene.Options.TryGetValue ("prefs", out value) ? value : "game.prefs";
+		UnityEngine.Random.InitState (scene.Options.TryGetValue ("seed", out value) ? int.Parse (value) : 1);
+		Host.Clear ();
+		scene.Build ();
+		scene.Settle ();
+		return scene;
 	}
 }

@@ -7,13 +7,15 @@ using UnityEngine.UI;
 /// be pressed on it, and what it prints.</summary>
 public abstract class Scene
 {
-	public static readonly string[] Names = { "menu" };
+	public static readonly string[] Names = { "menu", "fight" };
 
 	public static Scene Create (string name)
 	{
 		switch (name) {
 		case "menu":
 			return new MenuScene ();
+		case "fight":
+			return new FightScene ();
 		default:
 			return null;
 		}

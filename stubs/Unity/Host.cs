@@ -22,6 +22,9 @@ namespace UnityEngine
 		static readonly List<string> clicks = new List<string> ();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
 
+		/// <summary>The scripts' errors in this scene, each with how often it happened.</summary>
+		public static readonly Dictionary<string, int> errors = new Dictionary<string, int> ();
+
 		/// <summary>Seconds of real time that one frame stands for.</summary>
 		public static float FrameTime = 0.02f;
 
@@ -74,12 +77,12 @@ namespace UnityEngine
 			return objects.FindAll (InScene);
 		}
 
-		/// <summary>Destroys every object of the scene and what runs on them, and starts the scene's
-		/// clock again. Prefabs stay; static fields of the scripts keep their values.</summary>
+		/// <summary>Destroys every object, prefabs too, and what runs on them, and starts the scene's
+		/// clock again, as a new scene loads. Static fields of the scripts keep their values.</summary>
 		public static void Clear ()
 		{
 			foreach (GameObject go in objects.ToArray ()) {
-				if (!go.asset && go.transform.parent == null && InScene (go)) {
+				if (go.transform.parent == null) {
 					DestroyNow (go);
 				}
 			}
@@ -87,6 +90,7 @@ namespace UnityEngine
 			invokes.Clear ();
 			doomed.Clear ();
 			clicks.Clear ();
+			errors.Clear ();
 			Labels.Clear ();
 			Physics2D.Reset ();
 			Time.timeScale = 1;
@@ -197,13 +201,25 @@ namespace UnityEngine
 				result = m.Invoke (target, args);
 			} catch (TargetInvocationException e) {
 				Exception inner = e.InnerException ?? e;
-				Console.Error.WriteLine ("{0} ({1}.{2}): {3}: {4}", target.gameObject.name, target.GetType ().Name, method, inner.GetType ().Name, inner.Message);
+				Error (string.Format ("{0} ({1}.{2}): {3}: {4}", target.gameObject.name, target.GetType ().Name, method, inner.GetType ().Name, inner.Message));
 			}
 			IEnumerator routine = result as IEnumerator;
 			if (routine != null && target is MonoBehaviour) {
 				StartCoroutine ((MonoBehaviour)target, routine);
 			}
 			return result;
+		}
+
+		/// <summary>Writes a script's error to stderr. Like the engine's console with Collapse on, a
+		/// message that was written before in this scene is only counted.</summary>
+		static void Error (string message)
+		{
+			int seen;
+			errors.TryGetValue (message, out seen);
+			errors [message] = seen + 1;
+			if (seen == 0) {
+				Console.Error.WriteLine (message);
+			}
 		}
 
 		/// <summary>Sends the message to every behaviour of the object.</summary>
@@ -275,7 +291,7 @@ namespace UnityEngine
 		{
 			Routine r = new Routine { owner = owner };
 			if (!owner.gameObject.activeInHierarchy) {
-				Console.Error.WriteLine ("{0}: Coroutine couldn't be started because the game object is inactive", owner.gameObject.name);
+				Error (owner.gameObject.name + ": Coroutine couldn't be started because the game object is inactive");
 				r.handle.done = true;
 				return r.handle;
 			}
@@ -310,7 +326,7 @@ namespace UnityEngine
 				try {
 					more = top.MoveNext ();
 				} catch (Exception e) {
-					Console.Error.WriteLine ("{0} ({1} coroutine): {2}: {3}", r.owner.gameObject.name, r.owner.GetType ().Name, e.GetType ().Name, e.Message);
+					Error (string.Format ("{0} ({1} coroutine): {2}: {3}", r.owner.gameObject.name, r.owner.GetType ().Name, e.GetType ().Name, e.Message));
 					more = false;
 					r.stack.Clear ();
 					break;

@@ -82,6 +82,19 @@ namespace UnityEngine
 			return (T)FindObjectOfType (typeof(T));
 		}
 
+		/// <summary>Every component of type T on the active objects of the scene.</summary>
+		public static T[] FindObjectsOfType<T> () where T : Component
+		{
+			List<T> found = new List<T> ();
+			foreach (GameObject go in Host.SceneObjects ()) {
+				T c = go.activeInHierarchy ? go.GetComponent<T> () : null;
+				if (c != null) {
+					found.Add (c);
+				}
+			}
+			return found.ToArray ();
+		}
+
 		public static Object FindObjectOfType (Type type)
 		{
 			foreach (GameObject go in Host.SceneObjects ()) {

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Health bar for the enemy side; health is static, so there is one value for the whole game.
 /// </summary>
-public class HelEne : MonoBehaviour {
+public class HealthEne : MonoBehaviour {
 	public float mauMax;
 	public float ma;
 	static public float  Mau;

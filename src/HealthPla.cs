@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Player-side copy of the enemy health bar, again with static health shared by the whole game.
 /// </summary>
-public class HelPla : MonoBehaviour {
+public class HealthPla : MonoBehaviour {
 	public float mauMax;
 	public float ma;
 	static public float  Mau;
