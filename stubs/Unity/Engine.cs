@@ -196,6 +196,30 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>The assets that the game loads by name, as the engine's Resources folder holds them;
+	/// the host puts them in.</summary>
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> assets = new Dictionary<string, Object> ();
+
+		/// <summary>Host: keeps the asset under this name.</summary>
+		public static void Add (string path, Object asset)
+		{
+			assets [path] = asset;
+		}
+
+		internal static void Clear ()
+		{
+			assets.Clear ();
+		}
+
+		public static Object Load (string path)
+		{
+			Object asset;
+			return assets.TryGetValue (path, out asset) ? asset : null;
+		}
+	}
+
 	public static class Application
 	{
 		/// <summary>The addresses asked for; nothing is opened.</summary>

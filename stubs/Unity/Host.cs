@@ -20,6 +20,7 @@ namespace UnityEngine
 		static readonly List<Call> invokes = new List<Call> ();
 		static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>> ();
 		static readonly List<string> clicks = new List<string> ();
+		static readonly List<Action> later = new List<Action> ();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
 
 		/// <summary>The scripts' errors in this scene, each with how often it happened.</summary>
@@ -89,10 +90,12 @@ namespace UnityEngine
 			routines.Clear ();
 			invokes.Clear ();
 			doomed.Clear ();
+			later.Clear ();
 			clicks.Clear ();
 			errors.Clear ();
 			Labels.Clear ();
 			Physics2D.Reset ();
+			Resources.Clear ();
 			Time.timeScale = 1;
 			Time.timeSinceLevelLoad = 0;
 		}
@@ -127,6 +130,10 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			double now = Time.now;
 
+			foreach (Action a in later.ToArray ()) {
+				later.Remove (a);
+				a ();
+			}
 			foreach (MonoBehaviour b in Behaviours ()) {
 				if (!b.started && b.isActiveAndEnabled) {
 					b.started = true;
@@ -219,6 +226,22 @@ namespace UnityEngine
 			errors [message] = seen + 1;
 			if (seen == 0) {
 				Console.Error.WriteLine (message);
+			}
+		}
+
+		/// <summary>Runs the action at the start of the next frame, as a service's answer arrives.</summary>
+		public static void NextFrame (Action action)
+		{
+			later.Add (action);
+		}
+
+		/// <summary>Sends the message to every behaviour of the active objects of the scene.</summary>
+		public static void Broadcast (string method, params object[] args)
+		{
+			foreach (MonoBehaviour b in Behaviours ()) {
+				if (b.gameObject.activeInHierarchy) {
+					Send (b, method, args);
+				}
 			}
 		}
 

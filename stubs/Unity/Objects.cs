@@ -179,17 +179,27 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T GetComponentInChildren<T> () where T : Component
+		public T[] GetComponents<T> ()
+		{
+			List<T> found = new List<T> ();
+			foreach (Component c in components) {
+				if (!c.destroyed && c is T) {
+					found.Add ((T)(object)c);
+				}
+			}
+			return found.ToArray ();
+		}
+
+		/// <summary>The components of type T on this object and all below it.</summary>
+		public T[] GetComponentsInChildren<T> ()
 		{
 			List<GameObject> tree = new List<GameObject> ();
 			own.Collect (tree);
+			List<T> found = new List<T> ();
 			foreach (GameObject go in tree) {
-				T c = go.GetComponent<T> ();
-				if (c != null) {
-					return c;
-				}
+				found.AddRange (go.GetComponents<T> ());
 			}
-			return null;
+			return found.ToArray ();
 		}
 
 		public T AddComponent<T> () where T : Component
