@@ -18,24 +18,14 @@ public class FightScene : Scene
 
 	public override void Build ()
 	{
+		Ground ();
 		foreach (string key in new[] { "pla1", "pla11", "pla111" }) {
 			string value;
 			if (Options.TryGetValue (key, out value)) {
 				PlayerPrefs.SetInt (key, int.Parse (value));
 			}
 		}
-		Prefabs.Layers ();
-		GameObject ground = Obj ("Ground");
-		ground.layer = Prefabs.Ground;
-		ground.transform.position = new Vector3 (0, -5.5f, 0);
-		ground.AddComponent<BoxCollider2D> ().size = new Vector2 (90, 2);
-		foreach (float x in new[] { -40f, 40f }) {
-			GameObject wall = Obj ("wall");
-			wall.tag = "wall";
-			wall.transform.position = new Vector3 (x, 10, 0);
-			wall.AddComponent<BoxCollider2D> ().size = new Vector2 (2, 40);
-		}
-		Bar<HealthPla> ("HealthPla");
+		Bar<HealthPla> ("HealthPla", Option ("health", 100));
 		Fight = Obj ("FightWanted").AddComponent<FightWanted> ();
 		Fight.Sum = Obj ("Sum").transform;
 		Fight.Sum.position = new Vector3 (0, -2, 0);
@@ -57,13 +47,31 @@ public class FightScene : Scene
 		Camera.AddComponent<CameraMove> ();
 	}
 
-	/// <summary>A team health bar with its network view, full at 100.</summary>
-	protected static T Bar<T> (string name) where T : MonoBehaviour
+	/// <summary>A ground, walls tagged "wall" at either end, and the layers kept apart.</summary>
+	public static void Ground ()
+	{
+		Prefabs.Layers ();
+		GameObject ground = Obj ("Ground");
+		ground.layer = Prefabs.Ground;
+		ground.transform.position = new Vector3 (0, -5.5f, 0);
+		ground.AddComponent<BoxCollider2D> ().size = new Vector2 (90, 2);
+		ground.AddComponent<SpriteRenderer> ();
+		foreach (float x in new[] { -40f, 40f }) {
+			GameObject wall = Obj ("wall");
+			wall.tag = "wall";
+			wall.transform.position = new Vector3 (x, 10, 0);
+			wall.AddComponent<BoxCollider2D> ().size = new Vector2 (2, 40);
+			wall.AddComponent<SpriteRenderer> ();
+		}
+	}
+
+	/// <summary>A team health bar with its network view, full at the given health.</summary>
+	protected static T Bar<T> (string name, float full) where T : MonoBehaviour
 	{
 		GameObject bar = Obj (name);
 		bar.AddComponent<NetworkView> ();
 		T health = bar.AddComponent<T> ();
-		typeof(T).GetField ("mauMax").SetValue (health, 100f);
+		typeof(T).GetField ("mauMax").SetValue (health, full);
 		return health;
 	}
 
@@ -101,9 +109,7 @@ public class FightScene : Scene
 	public override void Print ()
 	{
 		Console.WriteLine ("time " + Time.timeSinceLevelLoad.ToString ("F2", CultureInfo.InvariantCulture));
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag ("pla")) {
-			Console.WriteLine ("  " + Describe (go));
-		}
+		PrintSide ("pla");
 		MonoBehaviour panel = Panel ();
 		if (panel != null) {
 			object player = panel.GetType ().GetField ("player").GetValue (panel);
@@ -119,6 +125,14 @@ public class FightScene : Scene
 			Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  shot at {0} moving {1} turned {2:F0} degrees", (Vector2)shot.transform.position, shot.GetComponent<Rigidbody2D> ().velocity, shot.transform.rotation.eulerAngles.z));
 		}
 		Console.WriteLine ("  camera at " + (Vector2)Camera.transform.position);
+	}
+
+	/// <summary>Each fighter with that tag.</summary>
+	protected static void PrintSide (string tag)
+	{
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag (tag)) {
+			Console.WriteLine ("  " + Describe (go));
+		}
 	}
 
 	/// <summary>A fighter's class, place, facing and the state flags that are on.</summary>

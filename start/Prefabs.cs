@@ -26,7 +26,11 @@ public static class Prefabs
 	/// <summary>Object fields that the classes fill in themselves.</summary>
 	static readonly HashSet<string> found = new HashSet<string> { "plaa", "open", "MMa", "player" };
 
-	/// <summary>The size that each fighter gives itself when it turns (4.4 where not listed).</summary>
+	/// <summary>Object fields that hold an effect to copy, not a part of the fighter.</summary>
+	static readonly HashSet<string> effects = new HashSet<string> { "Datt", "vong" };
+
+	/// <summary>The size that each fighter gives itself when it turns (4.4 where not listed); the
+	/// computer fighters share their character's.</summary>
 	static readonly Dictionary<string, float> scales = new Dictionary<string, float> {
 		{ "OnePunch", 4 }, { "Renjii", 4.2f }, { "Kanekii", 4.2f }, { "Acee", 3.5f }, { "Kizaruu", 3.5f },
 		{ "Sakazuki", 3.5f }, { "Lufy", 3.5f }, { "Aokijii", 3.5f }, { "Sasukee", 3 }, { "Madaraa", 3 },
@@ -36,9 +40,14 @@ public static class Prefabs
 	/// <summary>Keeps each side's hit boxes off its own side, as the game's collision matrix does.</summary>
 	public static void Layers ()
 	{
+		foreach (int hits in new[] { PlayerHits, EnemyHits }) {
+			Physics2D.IgnoreLayerCollision (hits, PlayerHits);
+			Physics2D.IgnoreLayerCollision (hits, EnemyHits);
+			Physics2D.IgnoreLayerCollision (hits, Ground);
+			Physics2D.IgnoreLayerCollision (hits, 0);
+		}
 		Physics2D.IgnoreLayerCollision (PlayerHits, PlayerSide);
 		Physics2D.IgnoreLayerCollision (EnemyHits, EnemySide);
-		Physics2D.IgnoreLayerCollision (PlayerHits, EnemyHits);
 	}
 
 	/// <summary>A fighter of the given class, on the player's side (tag "pla") or the other.</summary>
@@ -48,26 +57,34 @@ public static class Prefabs
 		root.tag = playerSide ? "pla" : "ene";
 		root.layer = playerSide ? PlayerSide : EnemySide;
 		float scale;
-		if (!scales.TryGetValue (type.Name, out scale)) {
+		if (!scales.TryGetValue (type.Name.TrimEnd ('E', 'P'), out scale)) {
 			scale = 4.4f;
 		}
 		root.transform.localScale = new Vector3 (scale, scale, 1);
 		root.AddComponent<Rigidbody2D> ().gravityScale = 3;
 		root.AddComponent<BoxCollider2D> ().size = new Vector2 (0.25f, 0.35f);
+		root.AddComponent<SpriteRenderer> ();
 		root.AddComponent<AudioSource> ();
 		Animator animator = root.AddComponent<Animator> ();
 		Component script = root.AddComponent (type);
 		for (int i = 0; i < hits.GetLength (0); i++) {
-			GameObject hit = Child (root, "hit " + hits [i, 0], 0.2f, 0);
-			hit.tag = hits [i, 1];
-			hit.layer = playerSide ? PlayerHits : EnemyHits;
-			BoxCollider2D box = hit.AddComponent<BoxCollider2D> ();
-			box.isTrigger = true;
-			box.size = new Vector2 (0.25f, 0.3f);
-			animator.Bind (hits [i, 0], hit);
+			HitBox (root, hits [i, 0], hits [i, 1]);
 		}
 		Fill (script, root, playerSide);
 		return root;
+	}
+
+	/// <summary>A hit box with that tag, which the animator shows while the parameter is true.</summary>
+	public static void HitBox (GameObject fighter, string parameter, string tag)
+	{
+		GameObject hit = Child (fighter, "hit " + parameter + " " + tag, 0.2f, 0);
+		hit.tag = tag;
+		hit.layer = fighter.layer == PlayerSide ? PlayerHits : EnemyHits;
+		BoxCollider2D box = hit.AddComponent<BoxCollider2D> ();
+		box.isTrigger = true;
+		box.size = new Vector2 (0.25f, 0.3f);
+		hit.AddComponent<SpriteRenderer> ();
+		fighter.GetComponent<Animator> ().Bind (parameter, hit);
 	}
 
 	/// <summary>Gives a fighter a launcher that its skill 1 shows: phongLua, which fires a shot each
@@ -103,11 +120,13 @@ public static class Prefabs
 			} else if (f.FieldType == typeof(LayerMask)) {
 				f.SetValue (script, (LayerMask)(1 << (f.Name == "las" ? Ground : playerSide ? EnemySide : PlayerSide)));
 			} else if (f.FieldType == typeof(Transform) && value == null) {
-				GameObject probe = f.Name == "ce" ? Child (root, "ce", 0, -0.18f) : Child (root, f.Name, f.Name == "stat" ? 0 : 0.3f, 0);
+				GameObject probe = f.Name == "ce" ? Child (root, "ce", 0, -0.18f) : Child (root, f.Name, f.Name == "stat" || f.Name == "sta" ? 0 : 0.3f, 0);
 				if (f.Name == "ce") {
 					probe.AddComponent<AudioSource> ();
 				}
 				f.SetValue (script, probe.transform);
+			} else if (f.FieldType == typeof(GameObject) && effects.Contains (f.Name)) {
+				f.SetValue (script, Host.Prefab (new GameObject (f.Name)));
 			} else if (f.FieldType == typeof(GameObject) && value == null && !found.Contains (f.Name)) {
 				GameObject placeholder = Child (root, f.Name, 0.2f, 0);
 				placeholder.SetActive (false);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// be pressed on it, and what it prints.</summary>
 public abstract class Scene
 {
-	public static readonly string[] Names = { "menu", "fight" };
+	public static readonly string[] Names = { "menu", "fight", "versus", "wanted" };
 
 	public static Scene Create (string name)
 	{
@@ -16,6 +16,10 @@ public abstract class Scene
 			return new MenuScene ();
 		case "fight":
 			return new FightScene ();
+		case "versus":
+			return new VersusScene ();
+		case "wanted":
+			return new WantedScene ();
 		default:
 			return null;
 		}

@@ -6,9 +6,7 @@ public class FightTests
 {
 	static FightScene Open (params string[] options)
 	{
-		List<string> args = new List<string> { "fight", "--prefs=" + StartRun.NewPrefs () };
-		args.AddRange (options);
-		return (FightScene)Program.Open (args.ToArray ());
+		return (FightScene)StartRun.Open ("fight", options);
 	}
 
 	static object Field (object script, string name)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
@@ -19,6 +20,14 @@ static class StartRun
 			Console.SetOut (old);
 		}
 		return output.ToString ();
+	}
+
+	/// <summary>Opens a scene of the start, as its command line would, with settings of its own.</summary>
+	public static Scene Open (string scene, params string[] options)
+	{
+		List<string> args = new List<string> { scene, "--prefs=" + NewPrefs () };
+		args.AddRange (options);
+		return Program.Open (args.ToArray ());
 	}
 
 	/// <summary>A settings file of the test's own that does not exist yet.</summary>
