@@ -34,12 +34,12 @@ public class FightScene : Scene
 		Fight.Contr = new GameObject[Fighters.Count];
 		for (int n = 1; n <= Fighters.Count; n++) {
 			if (Fighters.Single (n) != null) {
-				Fight.play [n - 1] = Prefabs.Fighter (Fighters.Single (n), true);
+				Fight.play [n - 1] = Prefabs.Fighter (Fighters.Single (n), true, n);
 				Prefabs.Launcher (Fight.play [n - 1]);
 				Fight.Contr [n - 1] = Prefabs.Panel (Fighters.Panel (n));
 			}
 			if (Fighters.Ally (n) != null) {
-				Fight.playy [n - 1] = Prefabs.Fighter (Fighters.Ally (n), true);
+				Fight.playy [n - 1] = Prefabs.Fighter (Fighters.Ally (n), true, n);
 			}
 		}
 		Camera = Obj ("Main Camera");
@@ -88,14 +88,19 @@ public class FightScene : Scene
 		return type == null ? null : (MonoBehaviour)UnityEngine.Object.FindObjectOfType (type);
 	}
 
-	/// <summary>A press on a button of the panel runs one frame; a hidden button does nothing.</summary>
 	public override bool Press (string button, string value)
 	{
-		string[] target;
-		if (!Prefabs.Buttons.TryGetValue (button, out target)) {
+		if (!Prefabs.Buttons.ContainsKey (button)) {
 			return false;
 		}
-		MonoBehaviour panel = Panel ();
+		PressPanel (Panel (), button);
+		return true;
+	}
+
+	/// <summary>A press on a button of the panel runs one frame; a hidden button does nothing.</summary>
+	public static void PressPanel (MonoBehaviour panel, string button)
+	{
+		string[] target = Prefabs.Buttons [button];
 		Transform t = panel == null ? null : Prefabs.Find (panel.transform, target [0]);
 		if (t == null || !t.gameObject.activeInHierarchy) {
 			Console.WriteLine ("the " + target [0] + " button is not shown");
@@ -103,7 +108,6 @@ public class FightScene : Scene
 			Host.Send (panel, target [1]);
 		}
 		Host.Frame ();
-		return true;
 	}
 
 	public override void Print ()

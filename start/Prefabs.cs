@@ -29,12 +29,11 @@ public static class Prefabs
 	/// <summary>Object fields that hold an effect to copy, not a part of the fighter.</summary>
 	static readonly HashSet<string> effects = new HashSet<string> { "Datt", "vong" };
 
-	/// <summary>The size that each fighter gives itself when it turns (4.4 where not listed); the
-	/// computer fighters share their character's.</summary>
-	static readonly Dictionary<string, float> scales = new Dictionary<string, float> {
-		{ "OnePunch", 4 }, { "Renjii", 4.2f }, { "Kanekii", 4.2f }, { "Acee", 3.5f }, { "Kizaruu", 3.5f },
-		{ "Sakazuki", 3.5f }, { "Lufy", 3.5f }, { "Aokijii", 3.5f }, { "Sasukee", 3 }, { "Madaraa", 3 },
-		{ "Hashi", 3 }, { "Narutoo", 3 },
+	/// <summary>The size that each fighter gives itself when it turns, by its number (4.4 where not
+	/// listed); its computer and online classes share it.</summary>
+	static readonly Dictionary<int, float> scales = new Dictionary<int, float> {
+		{ 6, 4 }, { 28, 4.2f }, { 40, 4.2f }, { 10, 3.5f }, { 15, 3.5f }, { 18, 3.5f }, { 25, 3.5f },
+		{ 26, 3.5f }, { 30, 3.5f }, { 9, 3 }, { 13, 3 }, { 22, 3 }, { 24, 3 },
 	};
 
 	/// <summary>Keeps each side's hit boxes off its own side, as the game's collision matrix does.</summary>
@@ -50,14 +49,15 @@ public static class Prefabs
 		Physics2D.IgnoreLayerCollision (EnemyHits, EnemySide);
 	}
 
-	/// <summary>A fighter of the given class, on the player's side (tag "pla") or the other.</summary>
-	public static GameObject Fighter (Type type, bool playerSide)
+	/// <summary>A fighter of the given class, on the player's side (tag "pla") or the other; number
+	/// is its number in shared/FIGHTERS.md, 0 for a mob.</summary>
+	public static GameObject Fighter (Type type, bool playerSide, int number)
 	{
 		GameObject root = Host.Prefab (new GameObject (type.Name));
 		root.tag = playerSide ? "pla" : "ene";
 		root.layer = playerSide ? PlayerSide : EnemySide;
 		float scale;
-		if (!scales.TryGetValue (type.Name.TrimEnd ('E', 'P'), out scale)) {
+		if (!scales.TryGetValue (number, out scale)) {
 			scale = 4.4f;
 		}
 		root.transform.localScale = new Vector3 (scale, scale, 1);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// be pressed on it, and what it prints.</summary>
 public abstract class Scene
 {
-	public static readonly string[] Names = { "menu", "fight", "versus", "wanted" };
+	public static readonly string[] Names = { "menu", "fight", "versus", "wanted", "online" };
 
 	public static Scene Create (string name)
 	{
@@ -20,6 +20,8 @@ public abstract class Scene
 			return new VersusScene ();
 		case "wanted":
 			return new WantedScene ();
+		case "online":
+			return new OnlineScene ();
 		default:
 			return null;
 		}

@@ -31,7 +31,7 @@ public class VersusScene : FightScene
 		if (type == null) {
 			throw new ArgumentException ("no computer opponent numbered " + Option ("opponent", 1));
 		}
-		opponent = Prefabs.Fighter (type, false);
+		opponent = Prefabs.Fighter (type, false, Option ("opponent", 1));
 	}
 
 	/// <summary>The opponent comes once the fighter is there, 0.5 s in, a few steps away.</summary>

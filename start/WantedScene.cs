@@ -36,9 +36,9 @@ public class WantedScene : FightScene
 	public override void Settle ()
 	{
 		Host.Run (0.5f);
-		UnityEngine.Object.Instantiate (Prefabs.Fighter (typeof(Plaayer), true), new Vector3 (-2, -2, 0), Quaternion.identity);
+		UnityEngine.Object.Instantiate (Prefabs.Fighter (typeof(Plaayer), true, 0), new Vector3 (-2, -2, 0), Quaternion.identity);
 		foreach (object[] mob in mobs) {
-			GameObject prefab = Prefabs.Fighter ((Type)mob [0], false);
+			GameObject prefab = Prefabs.Fighter ((Type)mob [0], false, 0);
 			Prefabs.HitBox (prefab, "att", "danh1");
 			MonoBehaviour script = (MonoBehaviour)prefab.GetComponent ((Type)mob [0]);
 			script.GetType ().GetField ("speed").SetValue (script, 3f);

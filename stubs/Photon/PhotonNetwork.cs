@@ -293,7 +293,8 @@ public static class PhotonNetwork
 /// </summary>
 public static class PhotonServer
 {
-	internal static readonly List<RoomInfo> Rooms = new List<RoomInfo> ();
+	/// <summary>The rooms that the server keeps.</summary>
+	public static readonly List<RoomInfo> Rooms = new List<RoomInfo> ();
 	static int players = PhotonNetwork.LocalPlayer;
 	static int names;
 
@@ -339,10 +340,14 @@ public static class PhotonServer
 		return player;
 	}
 
-	/// <summary>Another player joins the room this player is in; it returns that player's number.</summary>
+	/// <summary>Another player joins the room this player is in; it returns that player's number, or
+	/// 0 when this player is in no room or the room is full.</summary>
 	public static int JoinLocalRoom ()
 	{
 		RoomInfo room = PhotonNetwork.Room;
+		if (room == null || room.playerCount >= room.maxPlayers) {
+			return 0;
+		}
 		int player = ++players;
 		room.players.Add (player);
 		room.playerCount = room.players.Count;

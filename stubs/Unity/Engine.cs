@@ -278,8 +278,8 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>Drawing draws nothing: labels are kept in Host.Labels, and a button answers true once
-	/// for a label that the host clicked.</summary>
+	/// <summary>Drawing draws nothing: labels are kept in Host.Labels and buttons in Host.Buttons, and
+	/// a button answers true once for a label that the host clicked.</summary>
 	public static class GUI
 	{
 		public static GUISkin skin { get; set; } = new GUISkin ();

@@ -32,8 +32,9 @@ namespace UnityEngine
 		/// <summary>Frames run since the start.</summary>
 		public static int FrameCount { get; private set; }
 
-		/// <summary>The labels that the last OnGUI pass drew, buttons and text alike.</summary>
+		/// <summary>The text labels and the buttons that the last OnGUI pass drew.</summary>
 		public static readonly List<string> Labels = new List<string> ();
+		public static readonly List<string> Buttons = new List<string> ();
 
 		class Routine
 		{
@@ -94,6 +95,7 @@ namespace UnityEngine
 			clicks.Clear ();
 			errors.Clear ();
 			Labels.Clear ();
+			Buttons.Clear ();
 			Physics2D.Reset ();
 			Resources.Clear ();
 			Time.timeScale = 1;
@@ -108,7 +110,7 @@ namespace UnityEngine
 
 		internal static bool Button (string label)
 		{
-			Labels.Add (label);
+			Buttons.Add (label);
 			return clicks.Remove (label);
 		}
 
@@ -167,6 +169,7 @@ namespace UnityEngine
 			}
 			Animator.ConsumeTriggers ();
 			Labels.Clear ();
+			Buttons.Clear ();
 			foreach (MonoBehaviour b in Behaviours ()) {
 				if (b.started && b.isActiveAndEnabled) {
 					Send (b, "OnGUI");

@@ -82,12 +82,12 @@ namespace UnityEngine
 			return (T)FindObjectOfType (typeof(T));
 		}
 
-		/// <summary>Every component of type T on the active objects of the scene.</summary>
-		public static T[] FindObjectsOfType<T> () where T : Component
+		/// <summary>Every component of type T on the active objects of the scene, or on all of them.</summary>
+		public static T[] FindObjectsOfType<T> (bool includeInactive = false) where T : Component
 		{
 			List<T> found = new List<T> ();
 			foreach (GameObject go in Host.SceneObjects ()) {
-				T c = go.activeInHierarchy ? go.GetComponent<T> () : null;
+				T c = includeInactive || go.activeInHierarchy ? go.GetComponent<T> () : null;
 				if (c != null) {
 					found.Add (c);
 				}
