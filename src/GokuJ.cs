@@ -382,6 +382,7 @@ public class GokuJ : MonoBehaviour
 	[PunRPC]
 	void SK2K2 ()
 	{
+		plaa = GameObject.FindGameObjectWithTag ("pla");
 		transform.position = Vector3.MoveTowards (transform.position, new Vector3 (plaa.transform.position.x, plaa.transform.position.y, transform.position.z), 1000);
 	}
 

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// h and j, ShowStatusWhenConnectingg, and in the room the health bars tagged "Mau" and "Mau1",
 /// ResMulti and PauMulti. The prefabs that PlayerNetwork names (pla, ene, cont, cont1 for fighters
 /// 1-35) are in Resources. The other player is played here through the Photon stand-in's server,
-/// with fighter --other=N (the same as --pla1 by default).
+/// with fighter --other=N (the same as --pla1 by default). --health=N is the fighters' full health.
 /// </summary>
 public class OnlineScene : Scene
 {
@@ -52,6 +52,7 @@ public class OnlineScene : Scene
 			Network.cont [n - 1] = Add (Prefabs.Panel (Fighters.HostPanel (n)));
 			Network.cont1 [n - 1] = Add (Prefabs.Panel (Fighters.JoinerPanel (n)));
 		}
+		Obj ("other players").AddComponent<OtherClients> ();
 		Status = Obj ("Status").AddComponent<ShowStatusWhenConnectingg> ();
 		Bars = new GameObject[2];
 		foreach (int i in new[] { 0, 1 }) {
@@ -73,10 +74,15 @@ public class OnlineScene : Scene
 		};
 	}
 
-	/// <summary>Puts a networked prefab in Resources under its name.</summary>
-	static string Add (GameObject prefab)
+	/// <summary>Puts a networked prefab in Resources under its name; a fighter's full health is
+	/// --health=N (100 by default).</summary>
+	string Add (GameObject prefab)
 	{
 		prefab.AddComponent<PhotonView> ();
+		MonoBehaviour script = prefab.GetComponent<Rigidbody2D> () == null ? null : FightScene.FighterScript (prefab);
+		if (script != null) {
+			script.GetType ().GetField ("MauMax").SetValue (script, (float)Option ("health", 100));
+		}
 		Resources.Add (prefab.name, prefab);
 		return prefab.name;
 	}
@@ -133,6 +139,9 @@ public class OnlineScene : Scene
 			PhotonServer.Instantiate (joiner, Network.ene [other - 1], Network.j.position);
 			PhotonServer.Instantiate (joiner, Network.cont1 [other - 1], Network.Canv.transform.position);
 			break;
+		case "other":
+			Other (value);
+			break;
 		case "pause":
 			Pause.Dung ();
 			break;
@@ -158,6 +167,57 @@ public class OnlineScene : Scene
 		Host.Frame ();
 		Host.Frame ();
 		return true;
+	}
+
+	/// <summary>The other player presses a button of its panel, as on its own side, where its panel
+	/// shows.</summary>
+	static void Other (string button)
+	{
+		string[] target;
+		if (button == null || !Prefabs.Buttons.TryGetValue (button, out target)) {
+			throw new ArgumentException ("no button " + button);
+		}
+		foreach (PhotonView view in UnityEngine.Object.FindObjectsOfType<PhotonView> (true)) {
+			if (!view.isMine && view.name.StartsWith ("Ctr")) {
+				Host.Send (view.GetComponent (Fighters.Type (view.name.Replace ("(Clone)", ""))), target [1]);
+			}
+		}
+	}
+
+	/// <summary>The other players' clients, which the stand-in plays here. Each frame each sends,
+	/// as its fighter does for its own copy, the animation state of its fighter to all (Aniim),
+	/// so that this scene's copy shows its attacks and its fall.</summary>
+	class OtherClients : MonoBehaviour
+	{
+		static readonly string[] state = { "ground", "att", "sk1", "sk2", "sk3", "hurt", "die", "hoi", "chet" };
+		static readonly string[] super = { "SS", "SSS" };
+
+		void Update ()
+		{
+			foreach (PhotonView view in FindObjectsOfType<PhotonView> ()) {
+				MethodInfo aniim = null;
+				Component fighter = null;
+				foreach (MonoBehaviour b in view.gameObject.GetComponents<MonoBehaviour> ()) {
+					MethodInfo m = b.GetType ().GetMethod ("Aniim", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (m != null) {
+						aniim = m;
+						fighter = b;
+					}
+				}
+				if (view.isMine || aniim == null) {
+					continue;
+				}
+				List<object> args = new List<object> ();
+				foreach (string name in state) {
+					args.Add (fighter.GetType ().GetField (name).GetValue (fighter));
+				}
+				args.Add (Mathf.Abs (view.GetComponent<Rigidbody2D> ().velocity.x));
+				for (int i = 0; args.Count < aniim.GetParameters ().Length; i++) {
+					args.Add (fighter.GetType ().GetField (super [i]).GetValue (fighter));
+				}
+				view.RPC ("Aniim", PhotonTargets.AllBuffered, args.ToArray ());
+			}
+		}
 	}
 
 	/// <summary>This player's panel in the room, or null.</summary>
@@ -186,5 +246,33 @@ public class OnlineScene : Scene
 		foreach (PhotonView view in UnityEngine.Object.FindObjectsOfType<PhotonView> (true)) {
 			Console.WriteLine ("  spawned " + view.name + (view.isMine ? " for this player" : " for player " + view.ownerId) + (view.gameObject.activeSelf ? "" : ", hidden"));
 		}
+		if (PhotonNetwork.connectionStateDetailed != ClientState.Joined) {
+			return;
+		}
+		foreach (string tag in new[] { "pla", "ene" }) {
+			GameObject go = GameObject.FindGameObjectWithTag (tag);
+			if (go != null) {
+				MonoBehaviour fighter = FightScene.FighterScript (go);
+				Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  {0}, health {1:F1}", FightScene.Describe (go), fighter.GetType ().GetField ("mau").GetValue (fighter)));
+			}
+		}
+		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  bars: Mau {0:F2}, Mau1 {1:F2}", Bars [0].transform.localScale.x, Bars [1].transform.localScale.x));
+		MonoBehaviour panel = Panel ();
+		if (panel != null) {
+			List<string> shown = new List<string> ();
+			foreach (string name in new[] { "Chan", "b1", "b2", "b3" }) {
+				if (Prefabs.Find (panel.transform, name).gameObject.activeSelf) {
+					shown.Add (name);
+				}
+			}
+			object player = panel.GetType ().GetField ("player").GetValue (panel);
+			Console.WriteLine ("  panel " + panel.name + ": " + (player == null ? "" : FightScene.Timers (player) + "; ") + "shows " + string.Join (" ", shown));
+		}
+		foreach (GameObject shown in new[] { Result.Hwin, Result.Jwin, Result.thoat, Pause.PauMeenu }) {
+			if (shown.activeSelf) {
+				Console.WriteLine ("  " + shown.name + " shows");
+			}
+		}
+		Console.WriteLine ("  sound volume " + AudioListener.volume + (Loaded == null ? "" : "; scene loaded: " + Loaded));
 	}
 }

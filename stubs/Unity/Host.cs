@@ -54,9 +54,14 @@ namespace UnityEngine
 			public float rate;
 		}
 
+		/// <summary>The scene's objects as last listed, and whether the scene changed since.</summary>
+		static List<GameObject> listed;
+		internal static bool changed = true;
+
 		internal static long Register (GameObject go)
 		{
 			objects.Add (go);
+			changed = true;
 			return created++;
 		}
 
@@ -65,6 +70,7 @@ namespace UnityEngine
 		public static GameObject Prefab (GameObject go)
 		{
 			go.asset = true;
+			changed = true;
 			return go;
 		}
 
@@ -76,7 +82,11 @@ namespace UnityEngine
 		/// <summary>The objects of the scene, prefabs left out, in the order they were made.</summary>
 		internal static List<GameObject> SceneObjects ()
 		{
-			return objects.FindAll (InScene);
+			if (changed) {
+				listed = objects.FindAll (InScene);
+				changed = false;
+			}
+			return listed;
 		}
 
 		/// <summary>Destroys every object, prefabs too, and what runs on them, and starts the scene's
@@ -408,6 +418,7 @@ namespace UnityEngine
 				}
 				objects.Remove (g);
 			}
+			changed = true;
 		}
 
 		/// <summary>Copies an object with its children and components. Field values are copied as the

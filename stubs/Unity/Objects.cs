@@ -399,6 +399,7 @@ namespace UnityEngine
 			if (p != null) {
 				p.children.Add (this);
 			}
+			Host.changed = true;
 			position = world;
 			rotation = worldRotation;
 		}
@@ -428,6 +429,7 @@ namespace UnityEngine
 			if (up != null) {
 				up.children.Remove (this);
 				up = null;
+				Host.changed = true;
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>A body that moves by its velocity, falls under gravity unless kinematic, and stands
-	/// on the solid colliders of other bodies and of the scene.</summary>
+	/// on the solid colliders of other bodies and of the scene, which slow it by friction.</summary>
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
@@ -105,6 +105,10 @@ namespace UnityEngine
 	public static class Physics2D
 	{
 		public static Vector2 gravity = new Vector2 (0, -9.81f);
+
+		/// <summary>The engine's default friction: a body that stands on a solid slows sideways by
+		/// this share of its weight.</summary>
+		const float Friction = 0.4f;
 		const float Touch = 0.01f;
 		static readonly HashSet<long> ignored = new HashSet<long> ();
 		static readonly HashSet<Tuple<Collider2D, Collider2D>> triggers = new HashSet<Tuple<Collider2D, Collider2D>> ();
@@ -186,15 +190,19 @@ namespace UnityEngine
 				}
 				Transform t = go.transform;
 				t.position = t.position + (Vector3)(body.velocity * dt);
-				if (!body.isKinematic) {
-					PushOut (body, all);
+				if (!body.isKinematic && PushOut (body, all)) {
+					float slow = Friction * -gravity.y * body.gravityScale * dt;
+					float vx = body.velocity.x;
+					body.velocity = new Vector2 (Math.Abs (vx) <= slow ? 0 : vx - Math.Sign (vx) * slow, body.velocity.y);
 				}
 			}
 			Contacts (all);
 		}
 
-		static void PushOut (Rigidbody2D body, List<Collider2D> all)
+		/// <summary>Pushes the body out of the solids it overlaps; true when one holds it up.</summary>
+		static bool PushOut (Rigidbody2D body, List<Collider2D> all)
 		{
+			bool standing = false;
 			foreach (Collider2D mine in all) {
 				if (mine.isTrigger || !ReferenceEquals (mine.attachedRigidbody, body)) {
 					continue;
@@ -217,12 +225,14 @@ namespace UnityEngine
 						}
 					} else {
 						t.position = t.position + new Vector3 (0, dy, 0);
+						standing |= dy > 0;
 						if (dy * body.velocity.y < 0) {
 							body.velocity = new Vector2 (body.velocity.x, 0);
 						}
 					}
 				}
 			}
+			return standing;
 		}
 
 		static void Contacts (List<Collider2D> all)
