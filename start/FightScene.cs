@@ -14,6 +14,7 @@ using UnityEngine;
 public class FightScene : Scene
 {
 	public FightWanted Fight;
+	public HealthPla Health;
 	public GameObject Camera;
 
 	public override void Build ()
@@ -25,7 +26,7 @@ public class FightScene : Scene
 				PlayerPrefs.SetInt (key, int.Parse (value));
 			}
 		}
-		Bar<HealthPla> ("HealthPla", Option ("health", 100));
+		Health = Bar<HealthPla> ("HealthPla", Option ("health", 100));
 		Fight = Obj ("FightWanted").AddComponent<FightWanted> ();
 		Fight.Sum = Obj ("Sum").transform;
 		Fight.Sum.position = new Vector3 (0, -2, 0);
@@ -114,6 +115,7 @@ public class FightScene : Scene
 	{
 		Console.WriteLine ("time " + Time.timeSinceLevelLoad.ToString ("F2", CultureInfo.InvariantCulture));
 		PrintSide ("pla");
+		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  health of the player's side {0:F1} (bar {1:F2})", HealthPla.Mau, Health.transform.localScale.x));
 		MonoBehaviour panel = Panel ();
 		if (panel != null) {
 			object player = panel.GetType ().GetField ("player").GetValue (panel);

@@ -10,7 +10,6 @@ using UnityEngine;
 /// </summary>
 public class VersusScene : FightScene
 {
-	public HealthPla PlayerBar;
 	public HealthEne EnemyBar;
 	public GameObject Ender;
 	public GameObject Exit;
@@ -19,7 +18,6 @@ public class VersusScene : FightScene
 	public override void Build ()
 	{
 		base.Build ();
-		PlayerBar = UnityEngine.Object.FindObjectOfType<HealthPla> ();
 		EnemyBar = Bar<HealthEne> ("HealthEne", Option ("health", 100));
 		Ender = Obj ("HuyDk");
 		Ender.AddComponent<HuyDk> ();
@@ -46,8 +44,7 @@ public class VersusScene : FightScene
 	{
 		base.Print ();
 		PrintSide ("ene");
-		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  health: player's side {0:F1} (bar {1:F2}), other side {2:F1} (bar {3:F2})",
-			HealthPla.Mau, PlayerBar.transform.localScale.x, HealthEne.Mau, EnemyBar.transform.localScale.x));
+		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  health of the other side {0:F1} (bar {1:F2})", HealthEne.Mau, EnemyBar.transform.localScale.x));
 		if (!Ender) {
 			Console.WriteLine ("  HuyDk has removed its object");
 		}

@@ -31,7 +31,7 @@ public class RunTests
 		}
 		Assert.True (HealthPla.Mau <= 0, "the opponent beats a fighter that does nothing");
 		Host.Frame ();
-		Assert.Equal (0, scene.PlayerBar.transform.localScale.x);
+		Assert.Equal (0, scene.Health.transform.localScale.x);
 		Assert.False (scene.Ender);
 		Host.Run (1.9f);
 		Assert.False (scene.Exit.activeSelf);

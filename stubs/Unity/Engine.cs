@@ -123,14 +123,12 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		/// <summary>How many times the sound was started.</summary>
-		public int plays;
-
-		public bool isPlaying { get { return plays > 0; } }
+		/// <summary>Playing draws no sound; the source only notes that it was started.</summary>
+		public bool isPlaying { get; private set; }
 
 		public void Play ()
 		{
-			plays++;
+			isPlaying = true;
 		}
 	}
 

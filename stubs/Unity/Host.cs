@@ -424,14 +424,14 @@ namespace UnityEngine
 		/// <summary>Copies an object with its children and components. Field values are copied as the
 		/// engine copies them: public fields of the scripts and the engine's own state, with references
 		/// into the original pointing at the copy.</summary>
-		internal static Object Clone (Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone (Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object> (ReferenceEqualityComparer.Instance);
 			GameObject copy = CopyTree (source, null, map);
 			copy.name = source.name + "(Clone)";
-			copy.transform.position = position ?? source.transform.position;
-			copy.transform.rotation = rotation ?? source.transform.rotation;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Func<object, object> remap = v => Remap (v, map);
 			foreach (KeyValuePair<object, object> pair in map) {
 				Component from = pair.Key as Component;

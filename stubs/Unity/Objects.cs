@@ -66,11 +66,6 @@ namespace UnityEngine
 			Host.DestroyLater (obj, t);
 		}
 
-		public static T Instantiate<T> (T original) where T : Object
-		{
-			return (T)Host.Clone (original, null, null);
-		}
-
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Host.Clone (original, position, rotation);
@@ -311,11 +306,6 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (IEnumerator routine)
 		{
 			return Host.StartCoroutine (this, routine);
-		}
-
-		public void StopAllCoroutines ()
-		{
-			Host.StopCoroutines (this);
 		}
 
 		/// <summary>Calls the named method of this behaviour after time seconds of game time.</summary>

@@ -84,17 +84,12 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
-
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 
 		public static implicit operator bool (RaycastHit2D hit)
 		{
@@ -123,11 +118,6 @@ namespace UnityEngine
 			} else {
 				ignored.Remove (key);
 			}
-		}
-
-		public static bool GetIgnoreLayerCollision (int layer1, int layer2)
-		{
-			return ignored.Contains (Key (layer1, layer2));
 		}
 
 		static long Key (int a, int b)
@@ -259,16 +249,16 @@ namespace UnityEngine
 					} else {
 						nowTouching.Add (pair);
 						string message = touching.Contains (pair) ? "OnCollisionStay2D" : "OnCollisionEnter2D";
-						messages.Add (() => Tell (a, message, new Collision2D { collider = b, otherCollider = a }));
-						messages.Add (() => Tell (b, message, new Collision2D { collider = a, otherCollider = b }));
+						messages.Add (() => Tell (a, message, new Collision2D { collider = b }));
+						messages.Add (() => Tell (b, message, new Collision2D { collider = a }));
 					}
 				}
 			}
 			foreach (Tuple<Collider2D, Collider2D> pair in touching) {
 				if (!nowTouching.Contains (pair) && pair.Item1 && pair.Item2) {
 					Collider2D a = pair.Item1, b = pair.Item2;
-					messages.Add (() => Tell (a, "OnCollisionExit2D", new Collision2D { collider = b, otherCollider = a }));
-					messages.Add (() => Tell (b, "OnCollisionExit2D", new Collision2D { collider = a, otherCollider = b }));
+					messages.Add (() => Tell (a, "OnCollisionExit2D", new Collision2D { collider = b }));
+					messages.Add (() => Tell (b, "OnCollisionExit2D", new Collision2D { collider = a }));
 				}
 			}
 			triggers.Clear ();
@@ -325,7 +315,6 @@ namespace UnityEngine
 				if (Clip (start.x, d.x, b [0], b [2], ref t0, ref t1) && Clip (start.y, d.y, b [1], b [3], ref t0, ref t1) && t0 < bestT) {
 					bestT = t0;
 					best.collider = c;
-					best.point = start + d * t0;
 				}
 			}
 			return best;
