@@ -9,11 +9,6 @@ public class FightTests
 		return (FightScene)StartRun.Open ("fight", options);
 	}
 
-	static object Field (object script, string name)
-	{
-		return script.GetType ().GetField (name).GetValue (script);
-	}
-
 	public static IEnumerable<object[]> SinglePlayerFighters ()
 	{
 		for (int n = 1; n <= Fighters.Count; n++) {
@@ -57,14 +52,14 @@ public class FightTests
 		scene.Press ("stop", null);
 		Assert.True (fighter.transform.position.x > x + 1, "a press on right walks the fighter right");
 
-		GameObject b1 = (GameObject)Field (panel, "b1");
+		GameObject b1 = (GameObject)StartRun.Field (panel, "b1");
 		Assert.False (b1.activeSelf);
 		scene.Press ("skill1", null);
-		Assert.False ((bool)Field (fighter, "sk1"), "skill 1 waits for its cooldown");
-		Host.Run ((float)Field (fighter, "max1") - (float)Field (fighter, "t1") + 0.1f);
+		Assert.False ((bool)StartRun.Field (fighter, "sk1"), "skill 1 waits for its cooldown");
+		Host.Run ((float)StartRun.Field (fighter, "max1") - (float)StartRun.Field (fighter, "t1") + 0.1f);
 		Assert.True (b1.activeSelf, "the skill button shows once t1 reaches max1");
 		scene.Press ("skill1", null);
-		Assert.True ((bool)Field (fighter, "sk1"));
+		Assert.True ((bool)StartRun.Field (fighter, "sk1"));
 		Assert.False (b1.activeSelf);
 	}
 

@@ -11,11 +11,6 @@ public class OnlineFightTests
 		}
 	}
 
-	static object Field (object script, string name)
-	{
-		return script.GetType ().GetField (name).GetValue (script);
-	}
-
 	/// <summary>A room of two with this player as the host (creator) or the joiner of pair n.</summary>
 	static OnlineScene Room (int n, bool host, params string[] options)
 	{
@@ -62,8 +57,8 @@ public class OnlineFightTests
 			scene.Press ("attack", null);
 			Host.Run (0.5f);
 			GameObject theirBar = scene.Bars [host ? 1 : 0];
-			Assert.True ((float)Field (theirs, "mau") < 100, "a hit hurts the other player's fighter");
-			Assert.Equal ((float)Field (theirs, "mau") / 100, theirBar.transform.localScale.x, 0.01f);
+			Assert.True ((float)StartRun.Field (theirs, "mau") < 100, "a hit hurts the other player's fighter");
+			Assert.Equal ((float)StartRun.Field (theirs, "mau") / 100, theirBar.transform.localScale.x, 0.01f);
 
 			Host.Run (2);
 			scene.Press ("other", mine.transform.position.x > theirs.transform.position.x ? "right" : "left");
@@ -72,15 +67,15 @@ public class OnlineFightTests
 			scene.Press ("other", "attack");
 			Host.Run (0.5f);
 			GameObject myBar = scene.Bars [host ? 0 : 1];
-			Assert.True ((float)Field (mine, "mau") < 100, "the other player's hit hurts this fighter");
-			Assert.Equal ((float)Field (mine, "mau") / 100, myBar.transform.localScale.x, 0.01f);
+			Assert.True ((float)StartRun.Field (mine, "mau") < 100, "the other player's hit hurts this fighter");
+			Assert.Equal ((float)StartRun.Field (mine, "mau") / 100, myBar.transform.localScale.x, 0.01f);
 		}
 	}
 
 	/// <summary>One side presses toward the other and attacks every 0.6 s until the other falls.</summary>
 	static void Beat (OnlineScene scene, MonoBehaviour winner, MonoBehaviour loser, bool local)
 	{
-		for (int i = 0; i < 200 && !(bool)Field (loser, "chet"); i++) {
+		for (int i = 0; i < 200 && !(bool)StartRun.Field (loser, "chet"); i++) {
 			string toward = loser.transform.position.x > winner.transform.position.x ? "right" : "left";
 			foreach (string button in new[] { toward, "stop", "attack" }) {
 				if (local) {

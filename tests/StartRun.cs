@@ -30,6 +30,12 @@ static class StartRun
 		return Program.Open (args.ToArray ());
 	}
 
+	/// <summary>A public field of one of the game's scripts.</summary>
+	public static object Field (object script, string name)
+	{
+		return script.GetType ().GetField (name).GetValue (script);
+	}
+
 	/// <summary>A settings file of the test's own that does not exist yet.</summary>
 	public static string NewPrefs ()
 	{

@@ -15,7 +15,6 @@ namespace UnityEngine
 	public static class Host
 	{
 		static readonly List<GameObject> objects = new List<GameObject> ();
-		static long created;
 		static readonly List<Routine> routines = new List<Routine> ();
 		static readonly List<Call> invokes = new List<Call> ();
 		static readonly List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>> ();
@@ -24,7 +23,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
 
 		/// <summary>The scripts' errors in this scene, each with how often it happened.</summary>
-		public static readonly Dictionary<string, int> errors = new Dictionary<string, int> ();
+		public static readonly Dictionary<string, int> Errors = new Dictionary<string, int> ();
 
 		/// <summary>Seconds of real time that one frame stands for.</summary>
 		public static float FrameTime = 0.02f;
@@ -58,11 +57,10 @@ namespace UnityEngine
 		static List<GameObject> listed;
 		internal static bool changed = true;
 
-		internal static long Register (GameObject go)
+		internal static void Register (GameObject go)
 		{
 			objects.Add (go);
 			changed = true;
-			return created++;
 		}
 
 		/// <summary>Marks an object as a prefab: it and its children stay out of the scene, and only
@@ -103,7 +101,7 @@ namespace UnityEngine
 			doomed.Clear ();
 			later.Clear ();
 			clicks.Clear ();
-			errors.Clear ();
+			Errors.Clear ();
 			Labels.Clear ();
 			Buttons.Clear ();
 			Physics2D.Reset ();
@@ -235,8 +233,8 @@ namespace UnityEngine
 		static void Error (string message)
 		{
 			int seen;
-			errors.TryGetValue (message, out seen);
-			errors [message] = seen + 1;
+			Errors.TryGetValue (message, out seen);
+			Errors [message] = seen + 1;
 			if (seen == 0) {
 				Console.Error.WriteLine (message);
 			}

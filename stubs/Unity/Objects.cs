@@ -112,7 +112,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool asset;
-		internal readonly long order;
 		bool active = true;
 		Transform own;
 
@@ -126,7 +125,7 @@ namespace UnityEngine
 		public GameObject (string name)
 		{
 			this.name = name;
-			order = Host.Register (this);
+			Host.Register (this);
 			own = new Transform ();
 			Attach (own);
 		}
