@@ -19,12 +19,12 @@ public static class Prefabs
 	/// <summary>Inspector values that the classes read and never set themselves.</summary>
 	static readonly Dictionary<string, float> values = new Dictionary<string, float> {
 		{ "speed", 10 }, { "jumpHigh", 12 }, { "MaxAttTimer", 0.5f }, { "hu1", 2 }, { "hu2", 2 }, { "hu", 1.5f },
-		{ "max1", 6 }, { "max2", 9 }, { "max3", 15 }, { "MauMax", 100 }, { "maumax", 20 }, { "mauMax", 100 },
+		{ "max1", 6 }, { "max2", 9 }, { "max3", 15 }, { "MauMax", 100 }, { "maumax", 20 },
 		{ "ScaleX", 4.4f }, { "ScaleY", 4.4f }, { "diee", 30 },
 	};
 
 	/// <summary>Object fields that the classes fill in themselves.</summary>
-	static readonly HashSet<string> found = new HashSet<string> { "plaa", "open", "MMa", "player" };
+	static readonly HashSet<string> found = new HashSet<string> { "plaa", "MMa" };
 
 	/// <summary>Object fields that hold an effect to copy, not a part of the fighter.</summary>
 	static readonly HashSet<string> effects = new HashSet<string> { "Datt", "vong" };
@@ -39,11 +39,11 @@ public static class Prefabs
 	/// <summary>Keeps each side's hit boxes off its own side, as the game's collision matrix does.</summary>
 	public static void Layers ()
 	{
-		foreach (int hits in new[] { PlayerHits, EnemyHits }) {
-			Physics2D.IgnoreLayerCollision (hits, PlayerHits);
-			Physics2D.IgnoreLayerCollision (hits, EnemyHits);
-			Physics2D.IgnoreLayerCollision (hits, Ground);
-			Physics2D.IgnoreLayerCollision (hits, 0);
+		foreach (int layer in new[] { PlayerHits, EnemyHits }) {
+			Physics2D.IgnoreLayerCollision (layer, PlayerHits);
+			Physics2D.IgnoreLayerCollision (layer, EnemyHits);
+			Physics2D.IgnoreLayerCollision (layer, Ground);
+			Physics2D.IgnoreLayerCollision (layer, 0);
 		}
 		Physics2D.IgnoreLayerCollision (PlayerHits, PlayerSide);
 		Physics2D.IgnoreLayerCollision (EnemyHits, EnemySide);
@@ -65,7 +65,7 @@ public static class Prefabs
 		root.AddComponent<BoxCollider2D> ().size = new Vector2 (0.25f, 0.35f);
 		root.AddComponent<SpriteRenderer> ();
 		root.AddComponent<AudioSource> ();
-		Animator animator = root.AddComponent<Animator> ();
+		root.AddComponent<Animator> ();
 		Component script = root.AddComponent (type);
 		for (int i = 0; i < hits.GetLength (0); i++) {
 			HitBox (root, hits [i, 0], hits [i, 1]);
