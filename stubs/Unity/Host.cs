@@ -214,18 +214,13 @@ namespace UnityEngine
 			if (m == null) {
 				return null;
 			}
-			object result = null;
 			try {
-				result = m.Invoke (target, args);
+				return m.Invoke (target, args);
 			} catch (TargetInvocationException e) {
 				Exception inner = e.InnerException ?? e;
 				Error (string.Format ("{0} ({1}.{2}): {3}: {4}", target.gameObject.name, target.GetType ().Name, method, inner.GetType ().Name, inner.Message));
+				return null;
 			}
-			IEnumerator routine = result as IEnumerator;
-			if (routine != null && target is MonoBehaviour) {
-				StartCoroutine ((MonoBehaviour)target, routine);
-			}
-			return result;
 		}
 
 		/// <summary>Writes a script's error to stderr. Like the engine's console with Collapse on, a
