@@ -8,7 +8,7 @@ using UnityEngine;
 /// The single-player fight: a ground and walls, the team health bar, Sum, FightWanted with every
 /// fighter, computer ally and panel as prefabs, and a camera that follows the fighter. The saved
 /// choice comes from the command line (--pla1=N, allies --pla11=N and --pla111=N, numbered as in
-/// shared/FIGHTERS.md), since the choosing screen is not in the source. Presses go to the panel's
+/// start/Fighters.cs), since the choosing screen is not in the source. Presses go to the panel's
 /// buttons.
 /// </summary>
 public class FightScene : Scene

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-/// <summary>The fighters by number, as shared/FIGHTERS.md maps them. The panels are named from the
+/// <summary>The fighters by number. The panels are named from the
 /// number: ControlN for the single-player fighter, CtrN and CtrN_N for the online pair.</summary>
 public static class Fighters
 {

@@ -50,7 +50,7 @@ public static class Prefabs
 	}
 
 	/// <summary>A fighter of the given class, on the player's side (tag "pla") or the other; number
-	/// is its number in shared/FIGHTERS.md, 0 for a mob.</summary>
+	/// is its number in start/Fighters.cs, 0 for a mob.</summary>
 	public static GameObject Fighter (Type type, bool playerSide, int number)
 	{
 		GameObject root = Host.Prefab (new GameObject (type.Name));

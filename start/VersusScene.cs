@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Versus: the fight scene's side (the chosen fighter and its computer allies) against a computer
-/// opponent, --opponent=N as numbered in shared/FIGHTERS.md. It adds the other side's health bar
+/// opponent, --opponent=N as numbered in start/Fighters.cs. It adds the other side's health bar
 /// HealthEne, HuyDk, and EndFight with its exit panel. --health=N sets both bars' full health
 /// (100 by default).
 /// </summary>
