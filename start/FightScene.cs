@@ -116,21 +116,27 @@ public class FightScene : Scene
 		Console.WriteLine ("time " + Time.timeSinceLevelLoad.ToString ("F2", CultureInfo.InvariantCulture));
 		PrintSide ("pla");
 		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  health of the player's side {0:F1} (bar {1:F2})", HealthPla.Mau, Health.transform.localScale.x));
-		MonoBehaviour panel = Panel ();
-		if (panel != null) {
-			object player = panel.GetType ().GetField ("player").GetValue (panel);
-			List<string> shown = new List<string> ();
-			foreach (string name in new[] { "Chan", "b1", "b2", "b3" }) {
-				if (Prefabs.Find (panel.transform, name).gameObject.activeSelf) {
-					shown.Add (name);
-				}
-			}
-			Console.WriteLine ("  panel " + panel.name + ": " + (player == null ? "" : Timers (player) + "; ") + "shows " + string.Join (" ", shown));
-		}
+		PrintPanel (Panel ());
 		foreach (LenDan shot in UnityEngine.Object.FindObjectsOfType<LenDan> ()) {
 			Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  shot at {0} moving {1} turned {2:F0} degrees", (Vector2)shot.transform.position, shot.GetComponent<Rigidbody2D> ().velocity, shot.transform.rotation.eulerAngles.z));
 		}
 		Console.WriteLine ("  camera at " + (Vector2)Camera.transform.position);
+	}
+
+	/// <summary>A panel, if there is one: its fighter's timers and the pad and skill buttons it shows.</summary>
+	public static void PrintPanel (MonoBehaviour panel)
+	{
+		if (panel == null) {
+			return;
+		}
+		object player = panel.GetType ().GetField ("player").GetValue (panel);
+		List<string> shown = new List<string> ();
+		foreach (string name in new[] { "Chan", "b1", "b2", "b3" }) {
+			if (Prefabs.Find (panel.transform, name).gameObject.activeSelf) {
+				shown.Add (name);
+			}
+		}
+		Console.WriteLine ("  panel " + panel.name + ": " + (player == null ? "" : Timers (player) + "; ") + "shows " + string.Join (" ", shown));
 	}
 
 	/// <summary>Each fighter with that tag.</summary>
@@ -154,14 +160,14 @@ public class FightScene : Scene
 		return fighter.name + " at " + (Vector2)fighter.transform.position + (fighter.transform.localScale.x < 0 ? " facing left" : " facing right") + ": " + string.Join (" ", flags);
 	}
 
-	/// <summary>The game's script on a fighter object.</summary>
+	/// <summary>The game's script on a fighter or panel object, the class its name names.</summary>
 	public static MonoBehaviour FighterScript (GameObject fighter)
 	{
 		return (MonoBehaviour)fighter.GetComponent (Fighters.Type (fighter.name.Replace ("(Clone)", "")));
 	}
 
 	/// <summary>t1..t3 against max1..max3.</summary>
-	public static string Timers (object fighter)
+	static string Timers (object fighter)
 	{
 		List<string> parts = new List<string> ();
 		for (int i = 1; i <= 3; i++) {

@@ -179,7 +179,7 @@ public class OnlineScene : Scene
 		}
 		foreach (PhotonView view in UnityEngine.Object.FindObjectsOfType<PhotonView> (true)) {
 			if (!view.isMine && view.name.StartsWith ("Ctr")) {
-				Host.Send (view.GetComponent (Fighters.Type (view.name.Replace ("(Clone)", ""))), target [1]);
+				Host.Send (FightScene.FighterScript (view.gameObject), target [1]);
 			}
 		}
 	}
@@ -225,7 +225,7 @@ public class OnlineScene : Scene
 	{
 		foreach (PhotonView view in UnityEngine.Object.FindObjectsOfType<PhotonView> ()) {
 			if (view.isMine && view.name.StartsWith ("Ctr")) {
-				return (MonoBehaviour)view.GetComponent (Fighters.Type (view.name.Replace ("(Clone)", "")));
+				return FightScene.FighterScript (view.gameObject);
 			}
 		}
 		return null;
@@ -257,17 +257,7 @@ public class OnlineScene : Scene
 			}
 		}
 		Console.WriteLine (string.Format (CultureInfo.InvariantCulture, "  bars: Mau {0:F2}, Mau1 {1:F2}", Bars [0].transform.localScale.x, Bars [1].transform.localScale.x));
-		MonoBehaviour panel = Panel ();
-		if (panel != null) {
-			List<string> shown = new List<string> ();
-			foreach (string name in new[] { "Chan", "b1", "b2", "b3" }) {
-				if (Prefabs.Find (panel.transform, name).gameObject.activeSelf) {
-					shown.Add (name);
-				}
-			}
-			object player = panel.GetType ().GetField ("player").GetValue (panel);
-			Console.WriteLine ("  panel " + panel.name + ": " + (player == null ? "" : FightScene.Timers (player) + "; ") + "shows " + string.Join (" ", shown));
-		}
+		FightScene.PrintPanel (Panel ());
 		foreach (GameObject shown in new[] { Result.Hwin, Result.Jwin, Result.thoat, Pause.PauMeenu }) {
 			if (shown.activeSelf) {
 				Console.WriteLine ("  " + shown.name + " shows");
