@@ -41,12 +41,15 @@ public class RoomInfo
 {
 	public string name { get; internal set; }
 	public bool visible { get; internal set; }
-	public int playerCount { get; internal set; }
 	public int maxPlayers { get; internal set; }
 
 	/// <summary>The player who made it, who is its master client while in it.</summary>
 	internal int master;
 	internal readonly List<int> players = new List<int> ();
+
+	public int playerCount {
+		get { return players.Count; }
+	}
 
 	/// <summary>What its players made with PhotonNetwork.Instantiate, sent to whoever joins.</summary>
 	internal readonly List<KeyValuePair<int, Spawn>> spawned = new List<KeyValuePair<int, Spawn>> ();
@@ -226,7 +229,6 @@ public static class PhotonNetwork
 	static void Enter (RoomInfo r, params string[] messages)
 	{
 		r.players.Add (LocalPlayer);
-		r.playerCount = r.players.Count;
 		Host.NextFrame (() => {
 			room = r;
 			foreach (KeyValuePair<int, RoomInfo.Spawn> s in r.spawned) {
@@ -321,7 +323,6 @@ public static class PhotonServer
 	internal static void Leave (RoomInfo room, int player)
 	{
 		room.players.Remove (player);
-		room.playerCount = room.players.Count;
 		room.spawned.RemoveAll (s => s.Key == player);
 		if (room.playerCount == 0) {
 			Rooms.Remove (room);
@@ -336,7 +337,6 @@ public static class PhotonServer
 		int player = ++players;
 		RoomInfo room = Open (name, new RoomOptions { MaxPlayers = (byte)maxPlayers, IsVisible = visible }, player);
 		room.players.Add (player);
-		room.playerCount = 1;
 		return player;
 	}
 
@@ -350,7 +350,6 @@ public static class PhotonServer
 		}
 		int player = ++players;
 		room.players.Add (player);
-		room.playerCount = room.players.Count;
 		return player;
 	}
 
