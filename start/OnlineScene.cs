@@ -195,16 +195,12 @@ public class OnlineScene : Scene
 		void Update ()
 		{
 			foreach (PhotonView view in FindObjectsOfType<PhotonView> ()) {
-				MethodInfo aniim = null;
-				Component fighter = null;
-				foreach (MonoBehaviour b in view.gameObject.GetComponents<MonoBehaviour> ()) {
-					MethodInfo m = b.GetType ().GetMethod ("Aniim", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-					if (m != null) {
-						aniim = m;
-						fighter = b;
-					}
+				if (view.isMine) {
+					continue;
 				}
-				if (view.isMine || aniim == null) {
+				MonoBehaviour fighter = FightScene.FighterScript (view.gameObject);
+				MethodInfo aniim = fighter.GetType ().GetMethod ("Aniim", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (aniim == null) {
 					continue;
 				}
 				List<object> args = new List<object> ();
