@@ -20,12 +20,7 @@ public class FightScene : Scene
 	public override void Build ()
 	{
 		Ground ();
-		foreach (string key in new[] { "pla1", "pla11", "pla111" }) {
-			string value;
-			if (Options.TryGetValue (key, out value)) {
-				PlayerPrefs.SetInt (key, int.Parse (value));
-			}
-		}
+		SaveChoice ("pla1", "pla11", "pla111");
 		Health = Bar<HealthPla> ("HealthPla", Option ("health", 100));
 		Fight = Obj ("FightWanted").AddComponent<FightWanted> ();
 		Fight.Sum = Obj ("Sum").transform;

@@ -28,10 +28,7 @@ public class OnlineScene : Scene
 	public override void Build ()
 	{
 		PhotonServer.Reset ();
-		string value;
-		if (Options.TryGetValue ("pla1", out value)) {
-			PlayerPrefs.SetInt ("pla1", int.Parse (value));
-		}
+		SaveChoice ("pla1");
 		other = Option ("other", PlayerPrefs.GetInt ("pla1"));
 		FightScene.Ground ();
 		Network = Obj ("PlayerNetwork").AddComponent<PlayerNetwork> ();

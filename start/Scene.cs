@@ -53,6 +53,17 @@ public abstract class Scene
 		return Options.TryGetValue (name, out value) ? int.Parse (value) : fallback;
 	}
 
+	/// <summary>Saves the fighters chosen on the command line, as the choosing screen would.</summary>
+	protected void SaveChoice (params string[] keys)
+	{
+		foreach (string key in keys) {
+			string value;
+			if (Options.TryGetValue (key, out value)) {
+				PlayerPrefs.SetInt (key, int.Parse (value));
+			}
+		}
+	}
+
 	/// <summary>A new object of the scene, under parent if one is given.</summary>
 	protected static GameObject Obj (string name, GameObject parent = null)
 	{
