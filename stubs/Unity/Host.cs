@@ -443,13 +443,8 @@ namespace UnityEngine
 			List<GameObject> tree = new List<GameObject> ();
 			copy.transform.Collect (tree);
 			foreach (GameObject g in tree) {
-				if (g.activeInHierarchy) {
-					foreach (Component c in g.components.ToArray ()) {
-						Behaviour b = c as Behaviour;
-						if (b != null && b.enabled && !b.destroyed) {
-							Send (b, "OnEnable");
-						}
-					}
+				foreach (Component c in g.components.ToArray ()) {
+					Added (c);
 				}
 			}
 			return (Object)map [original];
