@@ -196,28 +196,24 @@ public static class PhotonNetwork
 
 	public static bool JoinRoom (string roomName)
 	{
-		if (!CanEnter ()) {
-			return false;
-		}
-		RoomInfo found = PhotonServer.Rooms.Find (r => r.name == roomName);
-		state = ClientState.Joining;
-		if (found == null || found.playerCount >= found.maxPlayers) {
-			Answer (ClientState.ConnectedToMaster, "OnPhotonJoinRoomFailed");
-		} else {
-			Enter (found, "OnJoinedRoom");
-		}
-		return true;
+		return Join (r => r.name == roomName, "OnPhotonJoinRoomFailed");
 	}
 
 	public static bool JoinRandomRoom ()
 	{
+		return Join (r => r.visible, "OnPhotonRandomJoinFailed");
+	}
+
+	/// <summary>Enters the first room that matches and has a free place, or answers that it failed.</summary>
+	static bool Join (Predicate<RoomInfo> match, string failed)
+	{
 		if (!CanEnter ()) {
 			return false;
 		}
-		RoomInfo found = PhotonServer.Rooms.Find (r => r.visible && r.playerCount < r.maxPlayers);
+		RoomInfo found = PhotonServer.Rooms.Find (r => match (r) && r.playerCount < r.maxPlayers);
 		state = ClientState.Joining;
 		if (found == null) {
-			Answer (ClientState.ConnectedToMaster, "OnPhotonRandomJoinFailed");
+			Answer (ClientState.ConnectedToMaster, failed);
 		} else {
 			Enter (found, "OnJoinedRoom");
 		}
