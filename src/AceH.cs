@@ -101,12 +101,12 @@ void Update () {
     {
         chet = true;
     }
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         // Only the owner sends the flags, so each animator follows the controlling client. Speed
         // is sent as absolute x velocity, so facing does not affect it.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
     
     // Ground is sampled after the flags are sent, so the broadcast carries last frame's value.
@@ -372,9 +372,9 @@ void Update () {
         {
             t3 = 0;
             sk3 = true;
-            // Buffered to all, so every client, late joiners included, spawns vong 0.2 s later at
-            // its own copy's position.
-            GetComponent<PhotonView>().RPC("SK3K", PhotonTargets.AllBuffered);
+            // Sent to all current clients, so each spawns vong 0.2 s later at its own copy's
+            // position.
+            GetComponent<PhotonView>().RPC("SK3K", PhotonTargets.All);
         }
     }
 
