@@ -358,7 +358,7 @@ public class AkainuOnE : MonoBehaviour {
 	{
 		if (col.tag == "danh") 
 		{
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// The int overload excludes 9, so 1 hit in 8 launches the fighter up and away from the
