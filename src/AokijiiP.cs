@@ -103,9 +103,9 @@ public class AokijiiP : MonoBehaviour {
 		//nhay
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		//lat mat
-		if (transform.position.x > plaa [m].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa [m].transform.position.x) {
 			StartCoroutine (XOOay1 ());
-		} else {
+		} else if (plaa.Length > 0) {
 			StartCoroutine (XOOay2 ());
 		}
 		if (ground) {
