@@ -140,7 +140,7 @@ public class BuuH : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2 && sk2 == false)
+        else if (c >= 2 && sk2 == false)
         {
             // Reached only when sk2 is not active.
             if (L == true)
