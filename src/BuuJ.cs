@@ -428,9 +428,9 @@ public class BuuJ : MonoBehaviour {
         {
             t2 = 0;
             sk2 = true;
-            // This is buffered, so late joiners replay every past charge, including the Datt
+            // This is not buffered, so late joiners do not replay past charges or the Datt
             // spawn.
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
 
         }
     }
