@@ -136,13 +136,13 @@ public class BuuuE : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
         //xoay Player
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             // Started every frame. Each coroutine flips facing after a 0.5 s delay, so turning
             // lags the target by half a second.
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
