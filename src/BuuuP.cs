@@ -196,12 +196,12 @@ public class BuuuP : MonoBehaviour
         // A new coroutine starts every frame and waits 0.5 s before flipping, so turning lags the
         // target by half a second. Skills are only checked when the coroutine starts, so a flip
         // queued just before sk2 or sk3 still happens.
-        if(transform.position.x > plaa[m].transform.position.x)
+        if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
            
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
