@@ -146,12 +146,14 @@ public class DiooE : MonoBehaviour
         ground=Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
        // A coroutine starts every frame, so each facing flip lands 0.5 s late and many are pending
        // at once.
+       if(plaa.Length>0){
        if(transform.position.x>plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
         }
         else{
             StartCoroutine(XOOay2());
         }
+       }
 
 
 
