@@ -139,10 +139,10 @@ public class DiooP : MonoBehaviour
         //xoay
         ground=Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
         // A coroutine starts each frame, so flips land 0.5 s after the target crosses.
-        if(transform.position.x>plaa[m].transform.position.x){
+        if(plaa.Length>0&&transform.position.x>plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
         }
-        else{
+        else if(plaa.Length>0){
             StartCoroutine(XOOay2());
         }
 
