@@ -103,9 +103,9 @@ public class ErennE : MonoBehaviour {
 		ground = Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
 		// Starts one coroutine every frame; each flips toward the target 0.5 s later, so turning
 		// lags half a second and many flips are pending at once.
-		if(transform.position.x > plaa[m].transform.position.x){
+		if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x){
 			StartCoroutine(XOOay1());
-		}else{
+		}else if (plaa.Length > 0){
 			StartCoroutine(XOOay2());
 		}
 		if (ground){
