@@ -108,9 +108,9 @@ public class ErennP : MonoBehaviour {
 			ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// A facing coroutine starts every frame and flips only 0.5 s later, so turning lags the
 		// target by that much.
-		if(transform.position.x > plaa[m].transform.position.x){
+		if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x){
 			StartCoroutine (XOOay1 ());
-		}else
+		}else if(plaa.Length > 0)
 			StartCoroutine (XOOay2 ());
 		if (ground) {
 			doubleJump = false;
