@@ -137,12 +137,12 @@ public class ErzaaE : MonoBehaviour {
 
 
         // A new flip coroutine starts every frame, so facing follows the target with a 0.5 s lag.
-        if (transform.position.x > plaa[m].transform.position.x) {
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
 
             StartCoroutine(XOOay1());
 
         }
-        else {
+        else if (plaa.Length > 0) {
             StartCoroutine(XOOay2());
         }
         
