@@ -92,8 +92,8 @@ public class ErzaaP : MonoBehaviour
     void Update()
     {
         // Scan again when the list is empty or the chosen target has been destroyed, which Unity's
-        // == null reports as true. At least one object tagged "ene" must exist, because plaa[m] is
-        // read below every frame.
+        // == null reports as true. When no object tagged "ene" exists, the facing step below is
+        // skipped.
         if (plaa.Length == 0 || plaa.Length > 0 && plaa[m] == null)
         {
             plaa = GameObject.FindGameObjectsWithTag("ene");
@@ -152,6 +152,7 @@ public class ErzaaP : MonoBehaviour
         // A coroutine starts every frame. Each one waits 0.5 s and then sets the facing, so
         // turning lags the target by half a second. sk2 is checked when the coroutine starts, not
         // after the wait. The sign of scale x is the facing that Movve, Attackk and SKK2 read.
+        if (plaa.Length > 0)
         if (transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
