@@ -177,13 +177,16 @@ public class FreezeE : MonoBehaviour
         // A facing coroutine starts every frame and sets the scale 0.5 seconds later, so facing
         // follows the target with that lag. The sk2/sk3 check happens when the coroutine starts,
         // not when the scale is set.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine( XOOay1());
-        }
-        else
-        {
-            StartCoroutine( XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine( XOOay1());
+            }
+            else
+            {
+                StartCoroutine( XOOay2());
+            }
         }
         //jump
         if (ground == true)
