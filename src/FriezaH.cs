@@ -165,7 +165,7 @@ public class FriezaH : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2 && sk2 == false)
+        else if (c >= 2 && sk2 == false)
         {
             if (L == true)
             {
