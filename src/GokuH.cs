@@ -488,8 +488,16 @@ public class GokuH : MonoBehaviour
     [PunRPC]
     void SK2K2()
     {
-        // A step of 1000 reaches the target at once; plaa is only set on the client where Update
-        // has found the opponent.
+        // A step of 1000 reaches the target at once; plaa is looked up here if Update has not
+        // found the opponent yet.
+        if (plaa == null)
+        {
+            plaa = GameObject.FindGameObjectWithTag("ene");
+            if (plaa == null)
+            {
+                return;
+            }
+        }
         transform.position = Vector3.MoveTowards(transform.position, new Vector3(plaa.transform.position.x, plaa.transform.position.y, transform.position.z), 1000f);
     }
 
