@@ -179,13 +179,16 @@ public class GokuuP : MonoBehaviour {
         
 
         
-        if (transform.position.x > plaa[m].transform.position.x)//neu vị trí của nhân vật lớn banj enemy thì
-        {//quay lại 
-            StartCoroutine(XOOay1());
-        }
-        else
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)//neu vị trí của nhân vật lớn banj enemy thì
+            {//quay lại 
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
         if (ground)
         {
@@ -463,7 +466,7 @@ public class GokuuP : MonoBehaviour {
             // Long Guts
             if (SS)
             {
-                if (plaa[m] != null)//robot khong null
+                if (plaa.Length > 0 && plaa[m] != null)//robot khong null
                 {
                     transform.position = Vector3.MoveTowards(transform.position, new Vector3(plaa[m].transform.position.x, plaa[m].transform.position.y, transform.position.z), 1000);
                 }
