@@ -128,10 +128,10 @@ public class GonnE : MonoBehaviour {
        
         // A new coroutine starts every frame, and each one flips facing 0.5 s later. The AI
         // therefore turns toward its target with half a second of lag.
-        if (transform.position.x > plaa[m].transform.position.x){
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
         }
-        else{
+        else if (plaa.Length > 0){
             StartCoroutine(XOOay2());
         }
        
