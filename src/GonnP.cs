@@ -124,11 +124,12 @@ public class GonnP : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position,0.1f, las);
         
 
-        // A flip coroutine starts every frame, and each one applies its scale 0.5 s later. Facing
-        // therefore trails the target's side by half a second.
+        // A flip coroutine starts every frame while a target exists, and each one applies its scale
+        // 0.5 s later. Facing therefore trails the target's side by half a second.
+        if(plaa.Length>0){
         if(transform.position.x > plaa[m].transform.position.x){
             StartCoroutine(XOOay1());}else{
-        StartCoroutine(XOOay2());}
+        StartCoroutine(XOOay2());}}
       
         if(ground) doubleJump = false;
       
