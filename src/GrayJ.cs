@@ -119,7 +119,7 @@ public class GrayJ : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {
@@ -379,7 +379,10 @@ public class GrayJ : MonoBehaviour {
         // Only this hit type plays the hit sound, and it plays on every client.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine)
+            {
+                GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
+            }
             hurt = true;
             hurt1 = true;
             // The integer overload excludes the upper bound, so rd is 1 to 8. The heavy knockback
