@@ -132,10 +132,12 @@ public class GrayyE : MonoBehaviour {
 		// A coroutine starts every frame and waits 0.5 s before setting the scale, so facing
 		// follows the target half a second late. The sk2 check happens when the coroutine starts,
 		// not after the wait.
-		if(transform.position.x > plaa[m].transform.position.x) {
-			StartCoroutine(XOOay1 ());
-		} else {
-			StartCoroutine (XOOay2 ());
+		if (plaa.Length > 0) {
+			if(transform.position.x > plaa[m].transform.position.x) {
+				StartCoroutine(XOOay1 ());
+			} else {
+				StartCoroutine (XOOay2 ());
+			}
 		}
 
 		if (ground) {
