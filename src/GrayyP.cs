@@ -131,11 +131,11 @@ public class GrayyP : MonoBehaviour
         // A new turn coroutine starts every frame and each one flips after 0.5 s, so facing
         // follows the target with half a second of lag. Movve and Attackk read the sign of
         // localScale.x as the facing.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
