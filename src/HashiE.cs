@@ -152,10 +152,10 @@ public class HashiE : MonoBehaviour
 
         // A new coroutine starts every frame, and each one sets facing half a second later.
         // Turning therefore lags the target's side by 0.5 s.
-        if (transform.position.x > plaa[m].transform.position.x )
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x )
         {
             StartCoroutine(XOOay1());
-        }else
+        }else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
