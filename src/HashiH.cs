@@ -144,7 +144,7 @@ public class HashiH : MonoBehaviour
                 a = 0;
             }
         }
-        else if(c==2&&sk2==false)
+        else if(c>=2&&sk2==false)
         {
             // The dash waits while sk2 is active.
             if (L == true)
