@@ -149,7 +149,7 @@ public class HashiJ : MonoBehaviour
             }
         }
 
-        else if (c == 2 && !sk2)
+        else if (c >= 2 && !sk2)
         {
             if (L)
             {
