@@ -148,12 +148,14 @@ public class HashiP : MonoBehaviour
         // A new coroutine starts every frame and each sets the scale 0.5 s later, so facing
         // follows the target's side with half a second of lag. The sign of localScale.x is the
         // facing that Movve and Attackk read.
+        if (plaa.Length > 0){
         if (transform.position.x > plaa[m].transform.position.x){
             StartCoroutine(XOOay1());
             }
         else{
             StartCoroutine(XOOay2());
             }
+        }
         if (ground == true)
         {
             doubleJump = false;
