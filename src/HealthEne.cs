@@ -30,13 +30,13 @@ public class HealthEne : MonoBehaviour {
 	public static void TruNhiuMau(){
 		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered);
 	}
-	[PunRPC]
+	[RPC]
 	void TruMau1(){
 		// The loss depends on the frame time of each receiver, so clients can end up with
 		// different totals.
 		Mau -= 1.5f*Time.deltaTime;
 	}
-	[PunRPC]
+	[RPC]
 	void TruNhiuMau1(){
 		Mau -= 2.5f*Time.deltaTime;
 	}

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -245,15 +246,26 @@ namespace UnityEngine
 		AllBuffered
 	}
 
+	/// <summary>The mark on the methods that the old networking view's remote calls may reach.</summary>
+	[AttributeUsage (AttributeTargets.Method)]
+	public class RPC : Attribute
+	{
+	}
+
 	/// <summary>The old networking view. With no network, this player owns it and an RPC runs at once
-	/// on this object.</summary>
+	/// on this object's [RPC] methods of that name.</summary>
 	public class NetworkView : Behaviour
 	{
 		public bool isMine = true;
 
 		public void RPC (string name, RPCMode mode, params object[] args)
 		{
-			Host.SendToAll (gameObject, name, args);
+			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour> ()) {
+				MethodInfo m = b.GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (m != null && m.IsDefined (typeof(UnityEngine.RPC), false)) {
+					Host.Send (b, name, args);
+				}
+			}
 		}
 	}
 
