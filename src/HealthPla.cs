@@ -29,12 +29,12 @@ public class HealthPla : MonoBehaviour {
 	public static void TruNhiuMau(){
 		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered);
 	}
-	[PunRPC]
+	[RPC]
 	void TruMau1(){
 		// Like the enemy bar, each receiver takes off an amount tied to its own frame time.
 		Mau -= 1.5f*Time.deltaTime;
 	}
-	[PunRPC]
+	[RPC]
 	void TruNhiuMau1(){
 		Mau -= 2.5f*Time.deltaTime;
 	}
