@@ -183,13 +183,16 @@ public class IchigooE : MonoBehaviour {
         // Each branch starts a coroutine that sets facing after 0.5 s, so turning toward the
         // target lags by half a second. Movve and Attackk treat the sign of localScale.x as
         // forward.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
         if (ground == true)
         {
