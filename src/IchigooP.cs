@@ -182,11 +182,11 @@ public class IchigooP : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // The facing coroutines apply 0.5 s after being started, so the fighter turns toward the
         // target with that lag. Movve and Attackk treat the sign of localScale.x as forward.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
