@@ -151,11 +151,11 @@ void Update () {
 
 	       // A new delayed flip starts every frame, so facing follows the target about half a
 	       // second late.
-	       if (transform.position.x > plaa[m].transform.position.x) // Kiểm tra sự chênh lệch vị trí giữa 2 game object
+	       if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) // Kiểm tra sự chênh lệch vị trí giữa 2 game object
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
