@@ -148,6 +148,8 @@ void Update () {
 	ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
 	       // A delayed flip starts every frame, so turning lags the target by about 0.5 s.
+	       if (plaa.Length > 0)
+	       {
 	       if (transform.position.x > plaa[m].transform.position.x) // Kiểm tra sự chênh lệch vị trí giữa 2 game object
         {
             StartCoroutine(XOOay1());
@@ -156,6 +158,7 @@ void Update () {
         {
             StartCoroutine(XOOay2());
         }
+	       }
 
 	if(ground){
 		doubleJump = false;
