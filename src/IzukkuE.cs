@@ -159,11 +159,11 @@ public class IzukkuE : MonoBehaviour
         // Starts a new coroutine every frame, and each one flips facing after 0.5 s. Turning
         // therefore lags half a second, with many flips in flight at once. Movve and Attackk move
         // along this facing, which makes the fighter chase the target.
-        if(transform.position.x > plaa[m].transform.position.x)
+        if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
