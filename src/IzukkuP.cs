@@ -135,13 +135,16 @@ public class IzukkuP : MonoBehaviour
         // A new coroutine starts every frame, and each one flips the scale half a second later.
         // Facing therefore follows the target with a 0.5 s lag. sk3 is checked when a coroutine
         // starts, not when it flips.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[m].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
         if (ground)
         {
