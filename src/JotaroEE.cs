@@ -150,11 +150,11 @@ public class JotaroEE : MonoBehaviour
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // One coroutine starts every frame and each waits 0.5 s, so facing follows the target's
         // side half a second late.
-        if (this.transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && this.transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
