@@ -148,11 +148,11 @@ public class JotaroPP : MonoBehaviour
         // Sampled after Movve, so Movve uses last frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // One 0.5 s coroutine per frame, so facing trails the target's side by half a second.
-        if (this.transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && this.transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
