@@ -68,7 +68,7 @@ public class KenshinH : MonoBehaviour {
 		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
 		// Only the owner sends animation state. Remote copies get it through Aniim.
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.AllBuffered,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.All,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
 		}
 		// This runs after Aniim is sent, so the animator receives the previous frame's ground
 		// value.
@@ -295,7 +295,7 @@ public class KenshinH : MonoBehaviour {
 		// speed, always away from the hitter's x.
 		if (col.tag == "danh") {
 			// Only "danh" plays the hit sound, on every client.
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// The integer Random.Range excludes 9, so l is 1–8.
