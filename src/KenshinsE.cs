@@ -156,13 +156,16 @@ public class KenshinsE : MonoBehaviour
 
         // A new coroutine starts every frame, so facing follows the target's side with about a 0.5
         // s lag.
-        if (transform.position.x > plaa[target].transform.position.x)
+        if (plaa.Length > 0)
         {
-            StartCoroutine(XOOay1());
-        }
-        else
-        {
-            StartCoroutine(XOOay2());
+            if (transform.position.x > plaa[target].transform.position.x)
+            {
+                StartCoroutine(XOOay1());
+            }
+            else
+            {
+                StartCoroutine(XOOay2());
+            }
         }
 
 
