@@ -163,11 +163,11 @@ public class KenshiroE : MonoBehaviour
 
         // A new coroutine starts every frame, and each one turns the fighter 0.5 s later. Facing
         // therefore follows the target with a half-second lag.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
 
