@@ -82,10 +82,10 @@ public class KizaruOn : MonoBehaviour
             chet = true;
         }
         // Every instance sends the health-bar RPC every frame, but only the owner sends animation
-        // state. AllBuffered also replays both to clients that join later.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // state. Neither is buffered; clients that join later get both on the next frame.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if(GetComponent<PhotonView>().isMine){
-        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs( mybody.velocity.x));
+        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs( mybody.velocity.x));
         }
         // Ground is sampled after the animation RPC, so the animator gets the previous frame's
         // value.
@@ -129,7 +129,7 @@ public class KizaruOn : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {
