@@ -124,9 +124,9 @@ public class LaxxusE : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A new coroutine starts every frame, and each one sets the facing 0.5 s later. Turning
         // therefore lags the player by half a second. Positive x scale means facing right.
-        if (transform.position.x > plaa[m].transform.position.x) {
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
             StartCoroutine(XOOay1());
-        } else {
+        } else if (plaa.Length > 0) {
             StartCoroutine(XOOay2());
         }
         if (ground) {
