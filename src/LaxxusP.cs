@@ -131,12 +131,12 @@ public class LaxxusP : MonoBehaviour
         // A new coroutine starts every frame, and each flips the sprite half a second later, so
         // facing trails the target by 0.5 s. Skill 3 is checked when the coroutine starts, not
         // when it flips.
-        if (transform.position.x > plaa[m].transform.position.x)//xét dò hưống controler
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)//xét dò hưống controler
         {
             
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
