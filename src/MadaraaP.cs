@@ -128,12 +128,12 @@ public class MadaraaP : MonoBehaviour
         // A new coroutine starts every frame, and each one flips the facing half a second later,
         // so turning toward the target lags by 0.5 s. Positive scale x means facing right, which
         // Movve and Attackk rely on.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
 
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
