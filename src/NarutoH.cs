@@ -89,12 +89,12 @@ public class NarutoH : MonoBehaviour
 
         // Every client sends this every frame, so the bar on all clients is redrawn from the
         // sender's mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine == true)
         {
             // Only the owner sends animator state, and the other client's animator follows it. The
             // argument order must match Aniim's parameters.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
         // The ground check comes after the send, so the ground value sent is from the previous
         // frame.
