@@ -200,11 +200,11 @@ public class NarutooE : MonoBehaviour
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// A new coroutine starts every frame, and each one sets facing after 0.5s, so turning lags
 		// the target by half a second. sk2 is checked only when the coroutine starts.
-		if (base.transform.position.x > plaa[targetIndex].transform.position.x)
+		if (plaa.Length > 0 && base.transform.position.x > plaa[targetIndex].transform.position.x)
 		{
 			StartCoroutine(XOOay1());
 		}
-		else
+		else if (plaa.Length > 0)
 		{
 			StartCoroutine(XOOay2());
 		}
