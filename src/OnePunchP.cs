@@ -126,6 +126,7 @@ public class OnePunchP : MonoBehaviour {
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // A delayed flip starts every frame, so facing follows the target's side about 0.5 s late.
         // Walking, dashing and attacking take their direction from the sign of localScale.x.
+        if (plaa.Length > 0)
         if (transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
@@ -366,7 +367,7 @@ public class OnePunchP : MonoBehaviour {
 		if (!hurt && !sk3 && !sk1 && !hoi && ground) {
 			t2 = 0;
 			sk2 = true;
-            if(plaa[m] !=null)
+            if(plaa.Length > 0 && plaa[m] !=null)
             {
                 // A max step of 1000 puts the fighter on the target's x and y at once, keeping its
                 // own z.
