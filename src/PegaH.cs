@@ -105,7 +105,7 @@ public class PegaH : MonoBehaviour
 				c=0;a=0;
 			}
 		}
-		else if(c==2)
+		else if(c>=2)
 		{
 			if(sk2){}
 			else
