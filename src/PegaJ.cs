@@ -68,11 +68,11 @@ public class PegaJ : MonoBehaviour
 		if (mau <= 0)
 		{ chet = true; }
 		// Each client scales the bar from its own copy of mau, since no value is sent.
-		this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+		this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 		if (this.GetComponent<PhotonView>().isMine)
 		{
 			// Only the owner sends animator values, and remote copies apply them.
-			this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+			this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
 		}
 		// Ground is updated after the broadcast, so the animator sees the previous frame's value.
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -103,7 +103,7 @@ public class PegaJ : MonoBehaviour
 				c = 0; a = 0;
 			}
 		}
-		else if (c == 2)
+		else if (c >= 2)
 		{
 			if (sk2) { }
 			else
