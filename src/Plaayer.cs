@@ -34,8 +34,8 @@ public class Plaayer : MonoBehaviour {
 		ground = true;
 		mybody = GetComponent<Rigidbody2D> ();
 		myanim = GetComponent<Animator> ();
-		// The target is looked up only once. A later plaa access after that object is destroyed
-		// will fail.
+		// The target is looked up only once. Facing is skipped while that object is missing or
+		// destroyed.
 		plaa = GameObject.FindGameObjectWithTag ("ene");
 
 		// The charge interval is rolled once between 0 and 1 second.
@@ -48,9 +48,9 @@ public class Plaayer : MonoBehaviour {
 		// request is certain to take effect.
 		Destroy (gameObject, diee);
 		Aniim ();
-		if (plaa.transform.position.x > transform.position.x) {
+		if (plaa != null && plaa.transform.position.x > transform.position.x) {
 			StartCoroutine (xOay1 ());
-		} else {
+		} else if (plaa != null) {
 			StartCoroutine (xOay ());
 		}
 		if (att) {
