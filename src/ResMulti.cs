@@ -9,10 +9,13 @@ public class ResMulti : MonoBehaviour {
 	public GameObject open;
 	// Update is called once per frame
 	void Update () {
-		// Both fighters are looked up by tag every frame; this throws until both have been
+		// Both fighters are looked up by tag every frame; nothing is checked until both have been
 		// spawned.
 		plaa = GameObject.FindGameObjectWithTag ("pla");
 		open = GameObject.FindGameObjectWithTag ("ene");
+		if (plaa == null || open == null) {
+			return;
+		}
 		if (open.GetComponent<Animator>().GetBool("chet") == true || plaa.GetComponent<Animator>().GetBool("chet") == true) {
 		
 			KetThuc ();
