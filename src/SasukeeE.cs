@@ -117,9 +117,9 @@ public class SasukeeE : MonoBehaviour {
 
 		// A coroutine starts every frame and turns only after 0.5 s, so facing lags the target by
 		// half a second.
-		if(transform.position.x > plaa[m].transform.position.x ){
+		if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x ){
 			StartCoroutine(XOOay1());
-		}else{
+		}else if(plaa.Length > 0){
 			StartCoroutine(XOOay2());
 
 		}
