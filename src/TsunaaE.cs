@@ -129,11 +129,11 @@ public class TsunaaE : MonoBehaviour {
         // A new coroutine starts every frame, and each flips facing 0.5 s later, so facing follows
         // the target with a half-second lag. sk3 is checked when each coroutine starts, not when
         // it flips. Equal x positions face right.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(Wait(0.5f));
         }
-        else
+        else if (plaa.Length > 0)
             StartCoroutine(Wait1(0.5f));
         if (ground == true)
         {
