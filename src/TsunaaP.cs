@@ -136,9 +136,9 @@ public class TsunaaP : MonoBehaviour {
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 
 		// A new coroutine starts every frame, so facing follows the target with a 0.5 s lag.
-		if (transform.position.x > plaa[m].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x) {
 			StartCoroutine(XOOay1());
-		} else {
+		} else if (plaa.Length > 0) {
 			StartCoroutine(XOOay2());
 		}
 
