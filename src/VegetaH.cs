@@ -174,7 +174,7 @@ public class VegetaH : MonoBehaviour {
                 tapTimer = 0;
             }
         }
-        else if (tapCount == 2)
+        else if (tapCount >= 2)
         {
             // The dash waits until sk2 ends. At speed 10 it sets x velocity to 150.
             if (!sk2)
