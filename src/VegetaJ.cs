@@ -170,7 +170,7 @@ public class VegetaJ : MonoBehaviour {
                 tapTimer = 0;
             }
         }
-        else if (tapCount == 2)
+        else if (tapCount >= 2)
         {
             // The dash is held back while sk2 runs. At speed 10 it gives an x velocity of 150.
             if (!sk2)
