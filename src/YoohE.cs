@@ -149,9 +149,9 @@ public class YoohE : MonoBehaviour {
 
 		// A new coroutine starts every frame, and each one sets facing half a second later. Turns
 		// therefore follow the target with a 0.5 s lag.
-		if (transform.position.x > plaa [target].transform.position.x) {
+		if (plaa.Length > 0 && transform.position.x > plaa [target].transform.position.x) {
 			StartCoroutine(XOOay1());
-		} else {
+		} else if (plaa.Length > 0) {
 			StartCoroutine(XOOay2());
 		}
 			
