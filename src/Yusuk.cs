@@ -118,7 +118,7 @@ public class Yusuk : MonoBehaviour {
 				
 				
 			}
-		}else if(c == 2)
+		}else if(c >= 2)
 		{
 			if(L)
 			{
