@@ -123,10 +123,10 @@ public class YusukeEE : MonoBehaviour {
 
 		// A new coroutine starts every frame, and each one turns the fighter 0.5 s later, so
 		// facing trails the target by half a second.
-		if(transform.position.x > plaa[m].transform.position.x)
+		if(plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
 		{
 			StartCoroutine(XOOay1());
-		}else{
+		}else if(plaa.Length > 0){
 			StartCoroutine(XOOay2());
 		}
 
