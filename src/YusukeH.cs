@@ -60,7 +60,7 @@ public class YusukeH : MonoBehaviour {
 		if (GetComponent<PhotonView> ().isMine) {
 			// Only the owner syncs animator state. ground is the previous frame's value at this
 			// point.
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -91,7 +91,7 @@ public class YusukeH : MonoBehaviour {
 			}
 		}
 		// A second Left/Right press within 0.5 s dashes at 15 times speed for one frame.
-		if (c == 2) {
+		if (c >= 2) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15f * speed, mybody.velocity.y);
 			}
@@ -258,7 +258,7 @@ public class YusukeH : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// r is 1 to 8 because the int upper bound is excluded. A 1 in 8 knockdown pushes at
