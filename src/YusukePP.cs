@@ -140,11 +140,11 @@ public class YusukePP : MonoBehaviour
 
         // The new scale lands 0.5 s after this frame, so the fighter turns toward the target with
         // a lag. Movve and Attackk treat the sign of localScale.x as forward.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
         }
