@@ -91,7 +91,7 @@ public class Acee : MonoBehaviour {
 			}
 			
 		}
-		else if(c==2){
+		else if(c>=2){
 			if (L) {					
 				mybody.velocity = new Vector2 (-15f*speed , mybody.velocity.y);
 			}				

@@ -113,7 +113,7 @@ public class AkainuOnE : MonoBehaviour {
 			}
 
 		}
-		else if (c == 2) 
+		else if (c >= 2) 
 		{ 
 			if (L) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);

@@ -202,7 +202,7 @@ public class BuuH : MonoBehaviour {
                 }
             }
 
-            else if (c == 2)
+            else if (c >= 2)
             {
                 // Dash: for one frame, horizontal speed becomes 15x speed, and then the count
                 // resets. For example, with speed 5 the dash is 75 units per second.

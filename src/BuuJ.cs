@@ -161,7 +161,7 @@ public class BuuJ : MonoBehaviour {
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A one-frame burst at 15x speed. For example, with speed 4 the dash is 60 units per
             // second.

@@ -114,7 +114,7 @@ public class Buuu : MonoBehaviour
             }
         }   
         else
-        if (c == 2)
+        if (c >= 2)
         {
             if (L)
             {

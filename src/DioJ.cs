@@ -107,7 +107,7 @@ public class DioJ : MonoBehaviour {
 			if(a>b){
 				c=0;a=0;
 			}
-		}else if(c==2){
+		}else if(c>=2){
 			if(L){ mybody.velocity = new Vector2(-15*speed,mybody.velocity.y);}
 			if(R){ mybody.velocity = new Vector2(15*speed,mybody.velocity.y);}
 			a=0;

@@ -89,7 +89,7 @@ public class Erenn : MonoBehaviour {
 				c = 0;
 				a = 0;
 			}
-		}else if (c == 2){
+		}else if (c >= 2){
 			// Comes after the walk step so it wins for this one frame: with speed 5 that is 75
 			// units/s, back to 5 next frame while a direction is held.
 			if (L){

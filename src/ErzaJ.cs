@@ -101,7 +101,7 @@ public class ErzaJ : MonoBehaviour {
                 a = 0;
             }
         }
-        else if(c == 2)
+        else if(c >= 2)
         {
             if (L == true)
             {

@@ -122,7 +122,7 @@ public class Erzaa : MonoBehaviour {
                 a = 0f;
             }
         }
-        else if (c == 2) {
+        else if (c >= 2) {
             // Dash at 15x speed. It is set once, and the next frame's walk branch brings it back
             // to speed while the button is held.
             if (L == true) {

@@ -143,7 +143,7 @@ public class Freeze : MonoBehaviour {
             // second press inside it reaches the branch below.
             a += Time.deltaTime;
             if (a > b) { c = 0; a = 0; }
-        }else if (c==2) {
+        }else if (c>=2) {
             // The burst is 15 times speed, e.g. 150 units per second with speed 10, applied for a
             // single frame before c and a reset.
             if (L) {

@@ -118,7 +118,7 @@ public class FriezaJ : MonoBehaviour {
             tapCount = 0;
             tapTimer = 0;
          }
-      } else if (tapCount == 2 && sk2 == false) {
+      } else if (tapCount >= 2 && sk2 == false) {
          if (L) {
             mybody.velocity = new Vector2 (-15 * speed, mybody.velocity.y);
          }

@@ -204,7 +204,7 @@ public class GokuH : MonoBehaviour
                 a = 0;
             }
         }
-        else if(c == 2 && sk2 == false)
+        else if(c >= 2 && sk2 == false)
         {
             if (L == true)
             {

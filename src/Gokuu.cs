@@ -216,7 +216,7 @@ public class Gokuu : MonoBehaviour
 
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -125,7 +125,7 @@ public class Gonn : MonoBehaviour {
                 c = 0;
                 a = 0;
             }
-        }else if(c == 2)
+        }else if(c >= 2)
         {
             if (L)
             {

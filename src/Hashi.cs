@@ -142,7 +142,7 @@ public class Hashi : MonoBehaviour
                 a=0;
             }
 
-        } else if (c == 2)
+        } else if (c >= 2)
         {
             // This runs for a single frame. The next frame's walking code sets ±speed again while
             // the direction is still held.

@@ -100,7 +100,7 @@ public class IchigoH : MonoBehaviour
 				c=0;
 				a=0;
 			}
-		}else if(c==2){
+		}else if(c>=2){
 			if(L){
 				mybody.velocity  = new Vector2(-15f*speed , mybody.velocity.y );
 			}

@@ -95,7 +95,7 @@ public class IchigoJ : MonoBehaviour
 				c=0;
 				a=0;
 			}
-		}else if(c==2){
+		}else if(c>=2){
 			if(L){
 				mybody.velocity  = new Vector2(-15f*speed , mybody.velocity.y );
 			}

@@ -88,7 +88,7 @@ public class Ikakku : MonoBehaviour {
 					c = 0; 
 					a = 0;
 				}
-			} else if (c == 2) {
+			} else if (c >= 2) {
 				if (L == true) {
 					mybody.velocity = new Vector2 (- 15*speed, mybody.velocity.y);
 				}

@@ -121,7 +121,7 @@ public class IkakuH: MonoBehaviour
 				
 			}
 		}
-		else if(c==2){
+		else if(c>=2){
 			// A second press within the window boosts speed to 15x for this frame only. With speed
 			// 4 that is 60 units/s. The held direction restores normal speed next frame.
 			if (L) {

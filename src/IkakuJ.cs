@@ -110,7 +110,7 @@ public class IkakuJ: MonoBehaviour
 
 			}
 		}
-		else if(c==2){
+		else if(c>=2){
 			// The second press within 0.5 s gives 15x speed for one frame only. For example, speed
 			// 4 gives 60 units/s.
 			if (L) {

@@ -132,7 +132,7 @@ public class InuyaH : MonoBehaviour {
 				c=0;
 				a=0f;
 			}
-		} else if (c == 2) {
+		} else if (c >= 2) {
 			if (L) {
 				mybody.velocity = new Vector2 (-15 * speed, mybody.velocity.y);
 			}

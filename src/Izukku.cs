@@ -137,7 +137,7 @@ public class Izukku : MonoBehaviour
                 tapTimer = 0;
             }
         }
-        else if(tapCount==2)
+        else if(tapCount>=2)
         {
             if (L)
             {

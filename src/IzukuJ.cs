@@ -136,7 +136,7 @@ public class IzukuJ : MonoBehaviour {
 
 			}
 
-		}else  if (c==2){
+		}else  if (c>=2){
 			if (L) {
 				mybody.velocity = new Vector2 (-15*speed, mybody.velocity.y);
 

@@ -88,7 +88,7 @@ public class Katsukii : MonoBehaviour {
         // frame while L or R holds.
         if(c==1){a+=Time.deltaTime;
         if(a>b){c = 0;a = 0;}}else
-        if(c==2){if(L){mybody.velocity = new Vector2 (-15*speed,mybody.velocity.y);}
+        if(c>=2){if(L){mybody.velocity = new Vector2 (-15*speed,mybody.velocity.y);}
             if(R){mybody.velocity = new Vector2 (15*speed,mybody.velocity.y);}
             a = 0;
             c = 0;

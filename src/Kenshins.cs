@@ -125,7 +125,7 @@ public class Kenshins : MonoBehaviour {
                 tapTimer = 0f;
             }
         }
-        else if (tapCount == 2)
+        else if (tapCount >= 2)
         {
             if (L)
             {

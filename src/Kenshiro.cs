@@ -158,7 +158,7 @@ public class Kenshiro : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window sets 15× speed for this frame only (speed 10 gives
             // 150). The next frame's normal movement overwrites it while a key is held.

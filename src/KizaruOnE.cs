@@ -123,7 +123,7 @@ public class KizaruOnE : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

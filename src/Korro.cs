@@ -118,7 +118,7 @@ public class Korro : MonoBehaviour
                 c=0;
                 a=0;
             }
-        }else if(c==2)
+        }else if(c>=2)
         {
             if (L)
             {

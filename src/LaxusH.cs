@@ -137,7 +137,7 @@ public class LaxusH : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             
             // A second press within b gives a single-frame push at 15 times speed, for example 150

@@ -131,7 +131,7 @@ using UnityEngine;
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
 
             // Single-frame burst at 15 times speed, for example 150 at speed 10, after which c and

@@ -130,7 +130,7 @@ public class LuffyOnE : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

@@ -95,7 +95,7 @@ public class Lufy : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
             // The 15x boost is set once, and the next frame's normal movement writes speed back
             // while the button is held; speed 10 gives 150.

@@ -133,7 +133,7 @@ public class NarutoH : MonoBehaviour
                 a = 0;
             }
         }
-        else if (c == 2 && !sk2)
+        else if (c >= 2 && !sk2)
         {
             if (L)
                 mybody.velocity = new Vector2(-15 * speed, mybody.velocity.y);

@@ -175,7 +175,7 @@ public class NarutoJ : MonoBehaviour {
 				c = 0;
 				a = 0;
 			}
-		} else if (c == 2 && sk2 == false) {
+		} else if (c >= 2 && sk2 == false) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15* speed, mybody.velocity.y);
 			}

@@ -180,7 +180,7 @@ public class Narutoo : MonoBehaviour
 				tapTimer = 0f;
 			}
 		}
-		else if (tapCount == 2)
+		else if (tapCount >= 2)
 		{
 			if (L)
 			{

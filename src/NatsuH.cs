@@ -199,7 +199,7 @@ public class NatsuH : MonoBehaviour
                 tapTimer = 0;
             }
                 }
-        else if(tapCount ==2 && sk2 == false)
+        else if(tapCount >=2 && sk2 == false)
         {
             if (L == true)
             {

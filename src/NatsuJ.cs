@@ -182,7 +182,7 @@ public class NatsuJ : MonoBehaviour
                 tapTimer = 0;
             }
         }
-        else if (tapCount == 2 && sk2 == false)
+        else if (tapCount >= 2 && sk2 == false)
         {
             if (L == true)
             {

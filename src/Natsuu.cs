@@ -130,7 +130,7 @@ public class Natsuu : MonoBehaviour
                 c = 0;
                 a = 0;
             }
-        }else if (c == 2)
+        }else if (c >= 2)
         {
             if (L)
             {

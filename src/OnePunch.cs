@@ -119,7 +119,7 @@ public class OnePunch : MonoBehaviour
                 c=0; a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L == true)
             {

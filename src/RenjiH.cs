@@ -156,7 +156,7 @@ public class RenjiH : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             
             // This is a one-frame burst of 15 times speed. With speed 10 that is 150.

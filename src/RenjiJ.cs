@@ -144,7 +144,7 @@ public class RenjiJ : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             
             // One-frame burst at 15 times speed, so speed 10 gives 150.

@@ -121,7 +121,7 @@ using UnityEngine;
                     a = 0;
                 }
             }else
-            if(c==2){
+            if(c>=2){
                 if (L == true)
                 {
                     mybody.velocity = new Vector2(-15*speed, mybody.velocity.y);

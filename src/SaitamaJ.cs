@@ -92,7 +92,7 @@ public class SaitamaJ : MonoBehaviour {
 		}
 		// Dash sets x velocity to 15 times speed, e.g. speed 10 gives 150. While the direction is
 		// held, the run code above overwrites it next Update, so it lasts one frame.
-		if (c == 2) {
+		if (c >= 2) {
 			if (L == true) {
 				mybody.velocity = new Vector2 (-15f * speed, mybody.velocity.y);
 			}

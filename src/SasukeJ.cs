@@ -118,7 +118,7 @@ public class SasukeJ : MonoBehaviour {
 			}
 		}
 		// Dash: one frame at fifteen times the walking speed, for example 150 when speed is 10.
-		if (c == 2) {
+		if (c >= 2) {
 			if (L == true) {
 				mybody.velocity = new Vector2(-15*speed,mybody.velocity.y);
 			}

@@ -103,7 +103,7 @@ public class Sasukee : MonoBehaviour {
 				a = 0;
 			}
 			
-		}else if(c==2){
+		}else if(c>=2){
 			if(L){
 				mybody.velocity = new Vector2(-15f*speed, mybody.velocity.y);
 			}

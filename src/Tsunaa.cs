@@ -117,7 +117,7 @@ public class Tsunaa : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c ==2)
+        else if (c >=2)
         {
             if (L == true)
             {

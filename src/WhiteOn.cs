@@ -129,7 +129,7 @@ public class WhiteOn : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second tap inside the window sets 15 times speed for one update, e.g. 150 with
             // speed 10. The next frame's run step replaces it while the button is still held.

@@ -118,7 +118,7 @@ public class WhiteOnE : MonoBehaviour {
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second tap in time sets 15 times speed for one update, e.g. 150 at speed 10, until
             // the next frame's run step replaces it.

@@ -143,7 +143,7 @@ public class Yooh : MonoBehaviour {
 				tapCount = 0;
 				tapTimer = 0f;
 			}
-		} else if (tapCount == 2) {
+		} else if (tapCount >= 2) {
 			if (L) {
 				mybody.velocity = new Vector2 (-15f * speed, mybody.velocity.y);
 				

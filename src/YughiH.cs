@@ -112,7 +112,7 @@ public class YughiH : MonoBehaviour
             }
         }
 
-        else if (c == 2)
+        else if (c >= 2)
         {
             if (L)
             {

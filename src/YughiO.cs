@@ -203,7 +203,7 @@ public class YughiO : MonoBehaviour
                 a = 0f;
             }
         }
-        if(c == 2){
+        if(c >= 2){
              if (L == true)
             {
                 mybody.velocity = new Vector2(-15*speed, mybody.velocity.y);

@@ -155,7 +155,7 @@ ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
                 a = 0;
             }
         }
-        else if (c == 2)
+        else if (c >= 2)
         {
             // A second press inside the window sets 15 times speed for this frame only: with speed
             // 10 that is 150. If the direction is still held, the next frame's steering sets it
