@@ -403,7 +403,7 @@ void OnTriggerEnter2D(Collider2D col)
         if (col.tag == "danh")
         {
             // Only this hit type plays the hit sound on all clients.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int g = Random.Range(1, 9);

@@ -92,12 +92,12 @@ void Update () {
     {
         chet = true;
     }
-    GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+    GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
     // Only the controlling client pushes animation flags. Speed is sent as absolute x velocity, so
     // it is the same in either facing.
     if (GetComponent<PhotonView>().isMine)
     {
-        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
     }
     // Sampled after the broadcast, so remote animators see last frame's ground.
     ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -359,8 +359,8 @@ void Update () {
         {
             t3 = 0;
             sk3 = true;
-            // Buffered RPC, so every client and late joiner runs the delayed vong spawn.
-            GetComponent<PhotonView>().RPC("SK3K", PhotonTargets.AllBuffered);
+            // Sent to all, so every client runs the delayed vong spawn.
+            GetComponent<PhotonView>().RPC("SK3K", PhotonTargets.All);
         }
     }
 
@@ -389,7 +389,7 @@ void OnTriggerEnter2D(Collider2D col)
         if (col.tag == "danh")
         {
             // Only "danh" triggers the shared hit sound.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int g = Random.Range(1, 9);

@@ -110,11 +110,11 @@ public class AkainuOn : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if(GetComponent<PhotonView> ().isMine)
 		{
 			// Unlike the other fighter, there is no SS argument here.
-			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,Mathf.Abs(mybody.velocity.x));
 		}
 		//Cham dat
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -315,7 +315,7 @@ public class AkainuOn : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if (col.tag == "danh") {
-			GetComponent<PhotonView> ().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			int r = Random.Range (1, 9);

@@ -66,12 +66,12 @@ public class AkainuOnE : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine) {
 			// Only the owner sends animator state. Speed is sent as an absolute value so it is
 			// never negative. The ground value sent is last frame's, because ground is refreshed
 			// only on the next line.
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}  
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// Steering is ignored while hurt, pinned to a wall in the air, or knocked down.

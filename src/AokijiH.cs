@@ -387,7 +387,7 @@ public class AokijiH : MonoBehaviour
         if (col.tag == "danh")
         {
             // Only this tag plays the hit sound, on all clients.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Integer Random.Range excludes the max, giving 1..8. One hit in eight knocks down

@@ -86,12 +86,12 @@ public class AokijiJ : MonoBehaviour
         }
 
         // Sent every frame. Each receiver rescales its own copy of the bar.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         // Only the owner reports animator state, so remote copies mirror it rather than their own
         // simulation.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         // Refreshed after the RPC above, so the animator receives last frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);

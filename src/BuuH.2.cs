@@ -94,12 +94,12 @@ public class BuuH : MonoBehaviour
         // chet is only set here. Nothing in this class clears it.
         if (mau <= 0) { chet = true; }
         // Mauu has no arguments, so each client sizes the bar from its own mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, null);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, null);
         // Only the owner broadcasts. The argument order must match Aniim's parameters, with SS
         // last. ground lags one frame because it is updated after this call.
         if (GetComponent<PhotonView>().isMine == true)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -386,7 +386,7 @@ public class BuuH : MonoBehaviour
         // Only "danh" hits play the hit sound on all clients.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, null);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, null);
             hurt = true;
             hurt1 = true;
             int a = Random.Range(1, 9);

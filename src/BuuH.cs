@@ -151,13 +151,12 @@ public class BuuH : MonoBehaviour {
         {
             chet = true;
         }
-        // This is sent every frame by every instance, mine or not, and buffered. The buffer grows
-        // each frame for players who join later.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // This is sent every frame by every instance, mine or not.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner broadcasts animator state. Remote copies just apply it in Aniim.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         // Ground is sampled after the RPC above, so the animator receives the previous frame's
@@ -474,9 +473,8 @@ public class BuuH : MonoBehaviour {
         {
             t2 = 0;
             sk2 = true;
-            // This is buffered, so a late joiner replays the freeze, the spawned object and the
-            // launch from every past charge.
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            // Sent to all current clients; a late joiner does not replay past charges.
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
 
         }
     }
@@ -554,7 +552,7 @@ public class BuuH : MonoBehaviour {
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int rd;

@@ -75,12 +75,12 @@ public class BuuJ : MonoBehaviour
         // chet is only set here. Nothing in this class clears it.
         if (mau <= 0) { chet = true; }
         // Mauu has no arguments, so each client sizes the bar from its own mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, null);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, null);
         // Only the owner broadcasts. The argument order must match Aniim's ten parameters, and
         // ground lags one frame.
         if (GetComponent<PhotonView>().isMine == true)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -310,7 +310,7 @@ public class BuuJ : MonoBehaviour
         // Only "danh" hits play the hit sound on all clients.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, null);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, null);
             hurt = true;
             hurt1 = true;
             int a = Random.Range(1, 9);

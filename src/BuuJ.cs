@@ -103,9 +103,9 @@ public class BuuJ : MonoBehaviour {
 
         }
       
-        // This is sent every frame by each instance and buffered. Here it is sent before the
+        // This is sent every frame by each instance. Here it is sent before the
         // zero-health check.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (mau <= 0)
         {
             chet = true;
@@ -114,7 +114,7 @@ public class BuuJ : MonoBehaviour {
         {
             // Only the owner sends the animator flags. Ground is still last frame's value at this
             // point.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -508,7 +508,7 @@ public class BuuJ : MonoBehaviour {
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int rd;

@@ -78,12 +78,12 @@ public class DioH : MonoBehaviour {
 			chet=true;
 		}
 
-		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
 		if(GetComponent<PhotonView>().isMine){
 		// Only the owner broadcasts animator state. Ground is sampled after this call, so the
 		// value sent is last frame's.
-		GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground,att,sk1,sk2, sk3,hurt, die,hoi, chet,Mathf.Abs(mybody.velocity.x));
+		GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground,att,sk1,sk2, sk3,hurt, die,hoi, chet,Mathf.Abs(mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// Steering is ignored while hurt, knocked down, or pinned against a wall in the air. If L
@@ -276,7 +276,7 @@ public class DioH : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh"){
-			GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 			hurt =true;
 			hurt1 = true;
 

@@ -72,11 +72,11 @@ public class DioJ : MonoBehaviour {
 			chet=true;
 		}
 
-		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
 		if(GetComponent<PhotonView>().isMine){
 		// Only the owner broadcasts animator state, and ground sent here is last frame's value.
-		GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground,att,sk1,sk2, sk3,hurt, die,hoi, chet,Mathf.Abs(mybody.velocity.x));
+		GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground,att,sk1,sk2, sk3,hurt, die,hoi, chet,Mathf.Abs(mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// Steering is blocked while hurt, knocked down, or airborne against a wall. With both L
@@ -268,7 +268,7 @@ public class DioJ : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if(col.tag == "danh"){
-			GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 			hurt =true;
 			hurt1 = true;
 

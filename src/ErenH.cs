@@ -67,12 +67,12 @@ public class ErenH : MonoBehaviour
 
 		// Every instance sends Mauu each frame, and each receiving client scales the bar from its
 		// own copy of mau.
-		GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.AllBuffered);
+		GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner broadcasts animation state. ground is sent before it is refreshed
             // below, so the value is one frame old.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 		ground =	Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// Held direction sets velocity only when not hurt, not knocked down, and not pressed
@@ -273,9 +273,8 @@ public class ErenH : MonoBehaviour
         {
             t2 = 0;
             sk2 = true;
-            // AllBuffered, so the delayed lunge also runs on every client, including ones that
-            // join later.
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            // Sent to all, so the delayed lunge also runs on every client.
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
         }
     }
 
@@ -319,7 +318,7 @@ public class ErenH : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Random.Range with ints excludes the upper bound, so rd is 1..8. One hit in eight

@@ -62,12 +62,12 @@ public class ErenJ : MonoBehaviour
 		}
 
 		// Sent by every instance each frame; each client draws the bar from its local mau.
-		GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.AllBuffered);
+		GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner sends animation flags. ground here is the previous frame's value,
             // because it is refreshed just below.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 		ground =	Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 		// Held direction is ignored while hurt, knocked down, or stuck to a wall in the air.
@@ -267,8 +267,8 @@ public class ErenJ : MonoBehaviour
         {
             t2 = 0;
             sk2 = true;
-            // Buffered RPC so every client, including late joiners, plays the lunge.
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            // Sent to all, so every client plays the lunge.
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
         }
     }
 
@@ -311,7 +311,7 @@ public class ErenJ : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // rd is 1..8, so one hit in eight knocks the fighter down with a push of speed;

@@ -96,13 +96,13 @@ public class ErzaH : MonoBehaviour
         {
             chet = true;
         }
-        // Sent every frame to all clients, buffered, to redraw the health bar.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // Sent every frame to all clients to redraw the health bar.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends its animator state, so every copy shows the owner's state.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Running is suppressed while hurt, knocked down, or pressed against a wall in the air.
@@ -349,7 +349,7 @@ public class ErzaH : MonoBehaviour
         {
             t2 = 0;
             sk2 = true;
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
         }
     }
     /// <summary>
@@ -394,7 +394,7 @@ public class ErzaH : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Random.Range with ints excludes the upper bound, giving 1 to 8. That is a 1 in 8

@@ -110,13 +110,13 @@ public class FriezaH : MonoBehaviour {
 
         // Every copy sends this each frame with no arguments, so each client scales the bar from
         // its own local mau. For example, mau 30 of MauMax 100 gives an x scale of 0.3.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends animator state. Every client, the owner included, applies it
         // through Aniim.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
         // Ground is checked after the broadcast, so the ground flag that was sent comes from the
@@ -415,10 +415,10 @@ public class FriezaH : MonoBehaviour {
             sk2 = true;
 
             // The 40-unit dash only happens while SS is off. It runs 0.2 s later on every client's
-            // copy, and buffering replays it for players who join later.
+            // copy.
             if(SS == false)
             {
-                GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+                GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
             }
         }
     }
@@ -461,7 +461,7 @@ public class FriezaH : MonoBehaviour {
 
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt = true;
             hurt1 = true;

@@ -80,12 +80,12 @@ public class FriezaJ : MonoBehaviour {
         
       }
         
-      // Sent by every copy each frame and buffered, so each client redraws the bar from its own
+      // Sent by every copy each frame, so each client redraws the bar from its own
       // mau.
-      GetComponent<PhotonView >().RPC("Mauu",PhotonTargets.AllBuffered);
+      GetComponent<PhotonView >().RPC("Mauu",PhotonTargets.All);
       if (GetComponent<PhotonView >().isMine){
       // Only the owner sends animator state; the argument order must match Aniim's parameters.
-      GetComponent<PhotonView >().RPC("Aniim",PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
+      GetComponent<PhotonView >().RPC("Aniim",PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
       }
       // Read after the Aniim call above, so the animator receives the previous frame's value.
       ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -231,7 +231,7 @@ public class FriezaJ : MonoBehaviour {
    void OnTriggerEnter2D(Collider2D col){
       if (col.tag == "danh") {
          // Only "danh" plays the hit sound, on all clients.
-         GetComponent<PhotonView >().RPC("AudiDau",PhotonTargets.AllBuffered);
+         if (GetComponent<PhotonView >().isMine) GetComponent<PhotonView >().RPC("AudiDau",PhotonTargets.All);
          hurt = true;
          hurt1 = true;
          // The integer Random.Range excludes 9, so 1 hit in 8 knocks the fighter down at full
@@ -465,9 +465,9 @@ public class FriezaJ : MonoBehaviour {
       if (hurt == false && sk3 == false&& sk1 == false && hoi == false ) {
          t2 = 0;
          sk2 = true;
-         // The dash runs only outside SS, on every client through a buffered RPC.
+         // The dash runs only outside SS, on every client through an RPC.
          if(SS == false){
-            GetComponent<PhotonView>().RPC("SK2K",PhotonTargets.AllBuffered);
+            GetComponent<PhotonView>().RPC("SK2K",PhotonTargets.All);
          }
       }
    }

@@ -151,14 +151,13 @@ public class GokuH : MonoBehaviour
             chet = true;
         }
 
-        // Every client redraws this fighter's health bar every frame; AllBuffered also stores each
-        // call for players who join later.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // Every client redraws this fighter's health bar every frame.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         // Only the owner sends animation state, so every client plays the owner's view of this
         // fighter.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS, SSS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS, SSS);
         }
 
         // Grounded means some collider on layer mask las lies within 0.1 units of the ce check
@@ -475,7 +474,7 @@ public class GokuH : MonoBehaviour
                                 GameObject t = GameObject.FindGameObjectWithTag("ene");
                                 if (t != null)
                                 {
-                                    GetComponent<PhotonView>().RPC("SK2K2", PhotonTargets.AllBuffered);
+                                    GetComponent<PhotonView>().RPC("SK2K2", PhotonTargets.All);
                                 }
                             }
                         }
@@ -537,11 +536,11 @@ public class GokuH : MonoBehaviour
     {
         if (col.tag == "ene")
         {
-            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.AllBuffered);
+            GetComponent<PhotonView>().RPC("SK2K", PhotonTargets.All);
         }
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Range(1, 9) on ints returns 1 to 8, so about one hit in eight knocks down and uses

@@ -119,14 +119,13 @@ public class GokuJ : MonoBehaviour
 		}
 
 
-		// Sent every frame with AllBuffered, so each call is also stored for players who join
-		// later.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		// Sent to all every frame.
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 
 		// Only the owning client sends its animation state; the other side just applies it through
 		// Aniim.
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS, SSS);
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x), SS, SSS);
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 
@@ -372,7 +371,7 @@ public class GokuJ : MonoBehaviour
 			
 				GameObject h = GameObject.FindGameObjectWithTag ("pla");
 				if (h != null) {
-					GetComponent<PhotonView> ().RPC ("SK2K2", PhotonTargets.AllBuffered);
+					GetComponent<PhotonView> ().RPC ("SK2K2", PhotonTargets.All);
 
 				}
 			}
@@ -416,10 +415,10 @@ public class GokuJ : MonoBehaviour
 	void OnTriggerEnter2D (Collider2D col)
 	{
 		if (col.tag == "pla") {
-			GetComponent<PhotonView> ().RPC ("SK2K", PhotonTargets.AllBuffered);
+			GetComponent<PhotonView> ().RPC ("SK2K", PhotonTargets.All);
 		}
 		if (col.tag == "danh") {
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// Random.Range with ints excludes the upper bound, so k is 1 to 8 and the knockdown (k

@@ -81,13 +81,13 @@ public class GrayH : MonoBehaviour {
         // Every instance, owner or not, asks all clients to refresh the health bar each frame.
         // Each receiver scales the bar from its own local mau, not from a value sent with the
         // call.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owning client sends animation state, and the other clients apply its
             // values. This call runs before ground is sampled below, so the Animator gets the
             // previous frame's ground result.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Held direction is ignored while hurt, pinned or knocked down, so knockback velocity is
@@ -390,7 +390,7 @@ public class GrayH : MonoBehaviour {
         // Only this hit type plays the hit sound, and it plays on every client.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // The integer overload excludes the upper bound, so rd is 1 to 8. The heavy knockback

@@ -71,12 +71,12 @@ public class GrayJ : MonoBehaviour {
 
         // Every instance, owner or not, asks all clients to refresh the health bar each frame.
         // Each receiver scales the bar from its own mau, not from a value sent with the call.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owning client sends animation state, and the others apply it. Ground is
             // sampled after this, so the Animator sees the previous frame's ground result.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Held direction is ignored while hurt, pinned or knocked down, so knockback is not

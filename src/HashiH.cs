@@ -96,13 +96,13 @@ public class HashiH : MonoBehaviour
         // chet is only set here. Nothing in this class clears it.
         if (mau <= 0) { chet = true; }
         // Mauu carries no arguments, so each client sizes the bar from its own copy of mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, null);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, null);
         // Only the owner broadcasts animator state. The arguments must match Aniim's parameter
         // order, with SS last. ground is refreshed after this call, so the value sent is from the
         // previous frame.
         if (GetComponent<PhotonView>().isMine == true)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -392,7 +392,7 @@ public class HashiH : MonoBehaviour
         // Only "danh" hits play the hit sound, on all clients via RPC.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, null);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, null);
             hurt = true;
             hurt1 = true;
             int a = Random.Range(1, 9);

@@ -101,12 +101,12 @@ public class HashiJ : MonoBehaviour
             chet = true;
         }
         // Every copy of this object sends the health bar refresh every frame, not only the owner.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends animator state. The argument order must match the Aniim parameter
         // list exactly.
         if (GetComponent<PhotonView>().isMine)
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x),SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x),SS);
 
 
         // ground is sampled after the send above, so the animator receives the previous frame's
@@ -372,7 +372,7 @@ public class HashiJ : MonoBehaviour
         if (col.tag == "danh")
         {
             // The hit sound plays on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true; hurt1 = true;
             int kk = UnityEngine.Random.Range(1, 9);
             if (kk == 1)

@@ -78,12 +78,12 @@ public class HashiJ : MonoBehaviour
         // chet is only set here. Nothing in this class clears it.
         if (mau <= 0) { chet = true; }
         // Mauu has no arguments, so each client sizes the bar from its own copy of mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, null);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, null);
         // Only the owner broadcasts. The argument order must match Aniim's ten parameters. ground
         // is read before its update below, so it lags one frame.
         if (GetComponent<PhotonView>().isMine == true)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -314,7 +314,7 @@ public class HashiJ : MonoBehaviour
         // Only "danh" hits play the hit sound on all clients.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, null);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, null);
             hurt = true;
             hurt1 = true;
             int a = Random.Range(1, 9);

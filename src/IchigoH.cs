@@ -65,11 +65,11 @@ public class IchigoH : MonoBehaviour
 			t3+=2*Time.deltaTime;
 		}
 		if(mau<=0f){chet=true;}
-		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView>().isMine) {
 			// The speed parameter is the absolute x velocity, so facing does not affect it. ground
 			// is still last frame's value here because it is refreshed just below.
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs (mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// Walking input is ignored while hurt, knocked down (die) or stuck to a wall in the air
@@ -269,7 +269,7 @@ public class IchigoH : MonoBehaviour
 	//enemy
 	void OnTriggerEnter2D (Collider2D col){
 		if(col.tag == "danh"){
-			GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 			hurt=true;
 			hurt1=true;
 			// Integer Random.Range excludes 9, so there is a 1-in-8 chance of a knockdown with

@@ -85,9 +85,9 @@ public class IkakuH: MonoBehaviour
 		}
 		// Every client rescales the health bar. Only the owner sends animator state, so remote
 		// copies mirror the owner.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 			if(GetComponent<PhotonView>().isMine)
-				GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs (mybody.velocity.x));
+				GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs (mybody.velocity.x));
 		   // ground is sampled after the RPC, so the animator receives the previous frame's value.
 		   ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		// dinh blocks steering while the fighter is pressed against a wall in the air, so it can
@@ -297,7 +297,7 @@ public class IkakuH: MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D col){
 		if(col.tag=="danh")
 		{
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// The integer Range excludes its upper bound, giving 1 to 8. So 1 hit in 8 knocks down

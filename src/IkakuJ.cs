@@ -77,9 +77,9 @@ public class IkakuJ: MonoBehaviour
 			chet = true;
 		}
 		// Every client rescales the bar. Only the owner sends animator state.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if(GetComponent<PhotonView>().isMine)
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs (mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs (mybody.velocity.x));
 		// ground is read after the RPC, so the animator gets last frame's value.
 		ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
 		if (!hurt && !dinh && !die) {
@@ -279,7 +279,7 @@ public class IkakuJ: MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D col){
 		if(col.tag=="danh")
 		{
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// Values run from 1 to 8, so 1 in 8 hits knock down at full knockback and the rest at

@@ -86,12 +86,12 @@ public class InuyaH : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, new object[]{});
+		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, new object[]{});
 
 		// Only the owner broadcasts; remote copies mirror its flags and absolute horizontal speed.
 		if(GetComponent<PhotonView>().isMine) {
 
-			GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, new object[]{ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x)});
+			GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, new object[]{ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x)});
 
 		}
 
@@ -363,7 +363,7 @@ public class InuyaH : MonoBehaviour {
 	{
 		if (col.tag == "danh") 
 		{
-			GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, new object[]{});
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, new object[]{});
 			hurt = true;
 			hurt1 = true;
 			int a = Random.Range (1, 9);

@@ -78,12 +78,12 @@ public class InuyaJ : MonoBehaviour {
 			chet = true;
 		}
 
-		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, new object[]{});
+		GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, new object[]{});
 
 		// Animator flags go out from the owning client only.
 		if(GetComponent<PhotonView>().isMine) {
 
-			GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, new object[]{ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x)});
+			GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, new object[]{ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x)});
 
 		}
 
@@ -351,7 +351,7 @@ public class InuyaJ : MonoBehaviour {
 	{
 		if (col.tag == "danh") 
 		{
-			GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, new object[]{});
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, new object[]{});
 			hurt = true;
 			hurt1 = true;
 			// Integer Random.Range excludes 9, so a is 1 to 8: a one-in-eight chance of die plus

@@ -85,11 +85,11 @@ public class IzukuJ : MonoBehaviour {
 			chet = true;
 		}
 
-		// Every copy, owner or not, sends this buffered RPC every frame.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		// Every copy, owner or not, sends this RPC every frame.
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 
 
 		}
@@ -359,7 +359,7 @@ public class IzukuJ : MonoBehaviour {
 		if(col.tag=="danh")
 		{
 
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// Integer Range excludes 9, so 1 hit in 8 sets die and knocks back at full speed

@@ -106,13 +106,13 @@ public class JojoH : MonoBehaviour
 
         // Sent from every instance every frame. Each receiver rescales its own copy's bar from its
         // local mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner reports state, and it does so before ground is refreshed, so remote
             // animators get last frame's value.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, 
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, 
 ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         
@@ -404,7 +404,7 @@ ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // ch runs from 1 to 8, so a full-speed knockdown comes one time in eight; otherwise

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One networked fighter. Touch input sets flags and velocity here; animation flags and the health
-/// bar reach other clients through buffered RPCs.
+/// bar reach other clients through RPCs.
 /// </summary>
 public class JojoJ : MonoBehaviour {
 
@@ -83,12 +83,12 @@ public class JojoJ : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 
 		// Only the owner sends animation state, so every client's animator follows the owner's
 		// flags. ground is still last frame's value here because it is measured below.
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 
@@ -356,7 +356,7 @@ public class JojoJ : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 
 			hurt = true;
 			hurt1 = true;

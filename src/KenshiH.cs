@@ -64,12 +64,12 @@ public class KenshiH : MonoBehaviour {
             chet = true;
         }
         // Every instance, owned or not, asks all clients to redraw this health bar each frame.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner broadcasts, and the ground sent here is last frame's value because
             // the check runs below.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         // Steering input is ignored while hurt, dinh or die is set.
@@ -329,7 +329,7 @@ public class KenshiH : MonoBehaviour {
         if (col.tag == "danh")
         {
             // Only this hit type plays the impact sound, and it plays on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Range(1, 9) yields 1..8, so one hit in eight sets die with full-speed knockback and

@@ -89,11 +89,11 @@ public class KenshiJ : MonoBehaviour {
 
 		// Every instance sends this, not just the owner. Each receiver scales the bar from its own
 		// local mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine) {
 			// Only the owner sends animator state, so remote copies mirror it. Speed is the
 			// absolute horizontal velocity, so facing does not affect it.
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 			// ground is sampled after the broadcast, so the RPC carries last frame's value.
 			ground = Physics2D.OverlapCircle (ce.transform.position,0.1f , las);
@@ -337,7 +337,7 @@ public class KenshiJ : MonoBehaviour {
 
 		if (col.tag == "danh" ) {
 			// Only "danh" hits play the hit sound, on every client.
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 
 			hurt = true;
 			hurt1 = true;

@@ -64,8 +64,8 @@ public class KenshinH : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		// Sent buffered every frame. Each client rescales the bar from its own copy of mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		// Sent every frame. Each client rescales the bar from its own copy of mau.
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		// Only the owner sends animation state. Remote copies get it through Aniim.
 		if (GetComponent<PhotonView> ().isMine) {
 			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.All,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));

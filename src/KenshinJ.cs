@@ -57,11 +57,11 @@ public class KenshinJ : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		// Buffered every frame. Each client sizes the bar from its local mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		// Sent every frame. Each client sizes the bar from its local mau.
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		// Animation state is broadcast by the owner only.
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.AllBuffered,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.All,ground, att, sk1, sk2, sk3, hurt, die, hoi,chet, Mathf.Abs (mybody.velocity.x));
 
 		}
 		// Sampled after the RPC, so the animator receives last frame's ground.
@@ -281,7 +281,7 @@ public class KenshinJ : MonoBehaviour {
 		// at half speed away from the hitter.
 		if (col.tag == "danh") {
 			// Only "danh" plays the hit sound on all clients.
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// The integer overload excludes 9, so l is 1–8.

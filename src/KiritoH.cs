@@ -107,12 +107,12 @@ public class KiritoH : MonoBehaviour {
         {
             chet = true;
         }
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, new object[] { });        
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, new object[] { });        
         // Only the owner sends its state, and every copy, the owner's included, applies it in
         // Aniim. The argument order must match the Aniim parameters.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, new object[] { ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) });
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, new object[] { ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) });
         }
         // This is sampled after the send above, so the animator gets the previous frame's ground
         // value. The 0.1 radius around ce hits only layers in las.
@@ -338,7 +338,7 @@ public class KiritoH : MonoBehaviour {
             t1 = 0;
             sk1 = true;
             // Sent to all clients so the dash happens on every copy.
-            GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.AllBuffered, new object[] { });
+            GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.All, new object[] { });
 
         }
     }
@@ -391,7 +391,7 @@ public class KiritoH : MonoBehaviour {
         if (col.tag == "danh")
         {
             // Sent to every client so the hit sound plays on both screens.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, new object[] { });
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, new object[] { });
             hurt = true;
             hurt1 = true;
             // The integer Random.Range excludes its upper bound, so r is 1 to 8 and a knockdown

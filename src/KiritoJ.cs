@@ -102,12 +102,12 @@ public class KiritoJ : MonoBehaviour
         {
             chet = true;
         }
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered, new object[] { });
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All, new object[] { });
         // Only the owner sends state, and every copy applies it in Aniim. The argument order must
         // match that method.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, new object[] { ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) });
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, new object[] { ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x) });
         }
         // This is sampled after the send, so the animator gets last frame's ground value. It
         // checks a 0.1 radius around ce on layers in las.
@@ -335,7 +335,7 @@ public class KiritoJ : MonoBehaviour
             t1 = 0;
             sk1 = true;
             // Broadcast so the dash happens on every copy.
-            GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.AllBuffered, new object[] { });
+            GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.All, new object[] { });
 
         }
     }
@@ -388,7 +388,7 @@ public class KiritoJ : MonoBehaviour
         if (col.tag == "danh")
         {
             // Sent to every client so both screens play the hit sound.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered, new object[] { });
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All, new object[] { });
             hurt = true;
             hurt1 = true;
             // r ranges 1 to 8 because the integer Random.Range excludes the upper bound, so a

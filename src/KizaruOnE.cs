@@ -77,10 +77,10 @@ public class KizaruOnE : MonoBehaviour
             chet = true;
         }
          // Every instance sends the health-bar RPC every frame, but only the owner sends animation
-         // state. AllBuffered replays both to clients that join later.
-         GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+         // state.
+         GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if(GetComponent<PhotonView>().isMine){
-        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs( mybody.velocity.x));
+        GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs( mybody.velocity.x));
         }
         // Sampled after the animation RPC, so the animator gets the previous frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f,las);
@@ -370,7 +370,7 @@ public class KizaruOnE : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int tl = Random.Range(1, 9);

@@ -66,7 +66,7 @@ public class KoroH : MonoBehaviour
         GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3,
                 hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         
@@ -360,7 +360,7 @@ public class KoroH : MonoBehaviour
         {
 
 
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt = true;
             hurt1 = true;

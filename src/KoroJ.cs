@@ -57,10 +57,10 @@ public class KoroJ : MonoBehaviour
         {
             chet = true;
         }
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3,
                 hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
        
@@ -352,7 +352,7 @@ public class KoroJ : MonoBehaviour
         {
 
 
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt = true;
             hurt1 = true;

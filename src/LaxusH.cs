@@ -90,12 +90,12 @@ public class LaxusH : MonoBehaviour
         }
      
         // Mauu runs on every receiver and uses that receiver's own mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner sends animator state. The ground sent here is still last frame's
             // value, since it is refreshed just below.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1,sk2,sk3,  hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1,sk2,sk3,  hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }    
         ground= Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
         
@@ -402,7 +402,7 @@ public class LaxusH : MonoBehaviour
         // Only "danh" plays the hit sound, and it plays for every client.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt1 = true;
             hurt = true;

@@ -87,13 +87,13 @@ public class LuffyOn : MonoBehaviour {
         }
 
         // Each client redraws this fighter's bar every frame from its own local mau.
-        this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (this.GetComponent<PhotonView>().isMine)
         {
             // Only the owner broadcasts, and the owner's own animator is also set by this call.
             // The argument order must match Aniim's parameters. Speed is sent unsigned because
             // facing comes from localScale.
-            this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         // This runs after Aniim is sent, so the animator receives last frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -385,7 +385,7 @@ public class LuffyOn : MonoBehaviour {
         if (col.tag == "danh")
         {
             // Plays the hit sound on every client; only this tag does so.
-            this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (this.GetComponent<PhotonView>().isMine) this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             

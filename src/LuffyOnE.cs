@@ -81,12 +81,12 @@ public class LuffyOnE : MonoBehaviour
             chet = true;
         }
 
-        this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        this.GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (this.GetComponent<PhotonView>().isMine)
         {
             // Only the owner broadcasts, and its own animator is also set by this call. The
             // argument order must match Aniim's parameters.
-            this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            this.GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         // This runs after Aniim is sent, so the animator receives last frame's ground value.
         ground = Physics2D.OverlapCircle(ce.transform.position, 0.1f, las);
@@ -373,7 +373,7 @@ public class LuffyOnE : MonoBehaviour
         if (col.tag == "danh")
         {
             // Only this tag plays the hit sound, and it plays on every client.
-            this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (this.GetComponent<PhotonView>().isMine) this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
 

@@ -105,13 +105,13 @@ public class MadaraH : MonoBehaviour
         }
 
         // Sent every frame by every copy; each client rescales the bar from its own mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner broadcasts animator state. Speed is sent unsigned because facing comes
         // from scale.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, (Mathf.Abs(mybody.velocity.x)));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, (Mathf.Abs(mybody.velocity.x)));
         }
 
         // Measured after the RPC, so the animator receives last frame's ground value.
@@ -393,7 +393,7 @@ public class MadaraH : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Range(1, 9) on ints gives 1..8: a 1-in-8 chance of full-speed knockback with die;

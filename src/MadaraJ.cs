@@ -95,12 +95,12 @@ public class MadaraJ : MonoBehaviour
         }
 
         // Every copy sends this each frame, scaling the bar from its local mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends animator state; speed is unsigned since scale handles facing.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, (Mathf.Abs(mybody.velocity.x)));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, (Mathf.Abs(mybody.velocity.x)));
         }
 
         // Updated after the RPC, so the animator lags ground by one frame.
@@ -382,7 +382,7 @@ public class MadaraJ : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Integer Range excludes 9: 1-in-8 chance of full-speed knockback plus die, else half

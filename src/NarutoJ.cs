@@ -133,13 +133,13 @@ public class NarutoJ : MonoBehaviour {
 			chet = true;
 		}
 
-		// Every copy sends this each frame with buffering, so late joiners replay the calls.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		// Every copy sends this each frame.
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if(GetComponent<PhotonView> ().isMine)
 		{
 			// Only the owner broadcasts animator state. The ground value sent is the previous
 			// frame's, since it is read below.
-			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,Mathf.Abs(mybody.velocity.x),SS);
+			GetComponent<PhotonView> ().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,Mathf.Abs(mybody.velocity.x),SS);
 		}
 		//Cham dat
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -363,7 +363,7 @@ public class NarutoJ : MonoBehaviour {
 	{
 		if (col.tag == "danh") {
 			// The hit sound plays on every client.
-			GetComponent<PhotonView> ().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// The upper bound is exclusive, so r is 1–8. This gives a 1 in 8 knockdown with a

@@ -142,14 +142,13 @@ public class NatsuH : MonoBehaviour
         {
             chet = true;
         }
-        // The health bar update is sent to everyone every frame and buffered, so late joiners
-        // replay it.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // The health bar update is sent to everyone every frame.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owning client pushes animator state. The argument order must match the
             // Aniim parameter list exactly.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
 
@@ -470,7 +469,7 @@ public class NatsuH : MonoBehaviour
                 sk1 = true;
                 if (SS == false)
                 {
-                    GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.AllBuffered);
+                    GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.All);
                 }
             }
         }
@@ -530,7 +529,7 @@ public class NatsuH : MonoBehaviour
 
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Random.Range with ints excludes the upper bound, so r is 1 to 8. That gives a 1 in 8

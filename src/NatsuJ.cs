@@ -132,12 +132,12 @@ public class NatsuJ : MonoBehaviour
         {
             chet = true;
         }
-        // Sent to all every frame and buffered.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        // Sent to all every frame.
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner sends the animator state, in the same order as the Aniim parameters.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
 
@@ -432,7 +432,7 @@ public class NatsuJ : MonoBehaviour
                 sk1 = true;
                 if (SS == false)
                 {
-                    GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.AllBuffered);
+                    GetComponent<PhotonView>().RPC("SK1K", PhotonTargets.All);
                 }
             }
         }
@@ -488,7 +488,7 @@ public class NatsuJ : MonoBehaviour
 
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // The roll is 1 to 8, so 1 in 8 hits knock down with a full-speed push, otherwise a

@@ -72,12 +72,12 @@ public class PegaH : MonoBehaviour
 		if(mau<=0)
 		{chet=true;}
 			// Mauu takes no arguments, so each client scales the bar from its own copy of mau.
-			this.GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.AllBuffered);
+			this.GetComponent<PhotonView>().RPC("Mauu",PhotonTargets.All);
 		if (this.GetComponent<PhotonView>().isMine)
 		{
 			// Only the owner sends animator values. Other copies apply them, so remote fighters
 			// mirror the owner's animation.
-			this.GetComponent<PhotonView>().RPC("Aniim",PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
+			this.GetComponent<PhotonView>().RPC("Aniim",PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x),SS);
 		}
 		// ground is refreshed after the RPC, so the animator receives the previous frame's value.
 		ground=Physics2D.OverlapCircle(ce.transform.position,0.1f,las);
@@ -297,8 +297,8 @@ public void ATTACKK(){
 	{
 		if(col.tag=="danh")
 		{
-			// Only "danh" hits play the sound, on every client and for late joiners.
-			this.GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.AllBuffered);
+			// Only "danh" hits play the sound, on every client.
+			if (this.GetComponent<PhotonView>().isMine) this.GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.All);
 
 			hurt=true;
 			hurt1=true;

@@ -311,7 +311,7 @@ public class PegaJ : MonoBehaviour
 		if (col.tag == "danh")
 		{
 			// Only "danh" hits play the hit sound, on all clients.
-			this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+			if (this.GetComponent<PhotonView>().isMine) this.GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
 			hurt = true;
 			hurt1 = true;

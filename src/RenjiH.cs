@@ -98,13 +98,13 @@ public class RenjiH : MonoBehaviour {
 
         // Every instance sends this every frame. Each receiver scales the bar from its own local
         // mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends animator state, so every copy shows the owner's flags. The argument
         // order must match Aniim's parameters.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All,
             ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
         
@@ -397,7 +397,7 @@ public class RenjiH : MonoBehaviour {
         // "danh" also plays the hit sound on every client.
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // Integer Random.Range excludes the upper bound, so rant is 1..8. That gives a 1 in 8

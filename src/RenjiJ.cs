@@ -90,12 +90,12 @@ public class RenjiJ : MonoBehaviour {
         }
 
         // Every instance sends this every frame. Receivers scale the bar from their local mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner broadcasts animator state. The argument order must match Aniim.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All,
                 ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
@@ -378,7 +378,7 @@ public class RenjiJ : MonoBehaviour {
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             // rant is 1..8, so there is a 1 in 8 knockdown with a push at full speed, otherwise at

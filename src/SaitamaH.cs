@@ -90,9 +90,9 @@ public class SaitamaH : MonoBehaviour {
 			}
 
 		// Every instance sends this each frame. Receivers scale the bar from their own mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 			// Sampled after the broadcast, so the RPC carries last frame's ground value.
 			ground = Physics2D.OverlapCircle (ce.transform.position,0.1f , las);
@@ -297,7 +297,7 @@ public class SaitamaH : MonoBehaviour {
 				GameObject pla = GameObject.FindGameObjectWithTag ("ene");
 				if (pla != null) 
 				{
-					GetComponent<PhotonView> ().RPC ("SK2K2", PhotonTargets.AllBuffered);
+					GetComponent<PhotonView> ().RPC ("SK2K2", PhotonTargets.All);
 				}			
 			}
 	}
@@ -338,12 +338,12 @@ public class SaitamaH : MonoBehaviour {
 	}
 		
 	void OnTriggerEnter2D(Collider2D col){		// lm dich chuyen
-		// Touching an "ene" trigger sends the lift to all clients, buffered.
+		// Touching an "ene" trigger sends the lift to all clients.
 		if (col.tag == "ene") {
-			GetComponent<PhotonView> ().RPC ("SK2K", PhotonTargets.AllBuffered);
+			GetComponent<PhotonView> ().RPC ("SK2K", PhotonTargets.All);
 		}
 		if (col.tag == "danh" ) {
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 
 			hurt = true;
 			hurt1 = true;

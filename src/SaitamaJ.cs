@@ -53,11 +53,11 @@ public class SaitamaJ : MonoBehaviour {
 		}
 		// Mauu carries no health value, so every client scales the bar from its own local copy of
 		// mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine) {
 			// Only the owner broadcasts animator state. ground is still last frame's value here
 			// because it is refreshed below.
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All,ground,att,sk1,sk2,sk3,hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 	
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
@@ -266,7 +266,7 @@ public class SaitamaJ : MonoBehaviour {
 			// up its own.
 			GameObject pla = GameObject.FindGameObjectWithTag ("pla");
 			if (pla != null) {
-				GetComponent<PhotonView>().RPC("SK2K2",PhotonTargets.AllBuffered);			
+				GetComponent<PhotonView>().RPC("SK2K2",PhotonTargets.All);			
 			}								
 		}
 	}
@@ -305,10 +305,10 @@ public class SaitamaJ : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col){	
 		// Touching "pla" triggers the delayed move to y = 3 on every client.
 		if (col.tag == "pla") {
-			GetComponent<PhotonView>().RPC("SK2K",PhotonTargets.AllBuffered);
+			GetComponent<PhotonView>().RPC("SK2K",PhotonTargets.All);
 		}
 		if (col.tag == "danh") {
-			GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau",PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// Int Random.Range excludes the upper bound, so r is 1 to 8 and a knockdown is 1 in 8.

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// One networked fighter. The owner's input sets flags and velocity; animation and the health bar
-/// reach other clients through buffered RPCs.
+/// reach other clients through RPCs.
 /// </summary>
 public class SasukeH : MonoBehaviour {
 	Rigidbody2D mybody;
@@ -79,11 +79,11 @@ public class SasukeH : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 
 		// Only the owner sends animation state. ground is still last frame's value here.
 		if (GetComponent<PhotonView> ().isMine) {
-			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC ("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 		}
 		ground = Physics2D.OverlapCircle (ce.transform.position, 0.1f, las);
 
@@ -351,7 +351,7 @@ public class SasukeH : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D col){
 		if (col.tag == "danh") {
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 
 			hurt = true;
 			hurt1 = true;

@@ -76,14 +76,14 @@ public class SasukeJ : MonoBehaviour {
 		if (mau <= 0) {
 			chet = true;
 		}
-		// Sent every frame from every copy, buffered, so each client redraws the health bar from
+		// Sent every frame from every copy, so each client redraws the health bar from
 		// its own mau.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine == true) {
 			
 			// Only the owning copy sends its flags, so remote animators follow the owner's state
 			// instead of their own local physics.
-			GetComponent<PhotonView> ().RPC("Aniim",PhotonTargets.AllBuffered,ground,att, sk1, sk2, sk3, hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
+			GetComponent<PhotonView> ().RPC("Aniim",PhotonTargets.All,ground,att, sk1, sk2, sk3, hurt,die,hoi,chet,Mathf.Abs(mybody.velocity.x));
 		}
 		// Ground is tested after the animator flags are sent, so the flag sent this frame is the
 		// one from the previous frame.
@@ -312,7 +312,7 @@ public class SasukeJ : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col)
 	{
 		if (col.tag == "danh") {
-			GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.AllBuffered);
+			if (GetComponent<PhotonView> ().isMine) GetComponent<PhotonView> ().RPC ("AudiDau", PhotonTargets.All);
 			hurt = true;
 			hurt1 = true;
 			// Random.Range with int bounds leaves out the top, so h runs from 1 to 8 and a

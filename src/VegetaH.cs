@@ -121,13 +121,13 @@ public class VegetaH : MonoBehaviour {
         }
 
         // Every copy runs Mauu with its own local mau, every frame.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owning client sends animator state. The argument order must match Aniim's
         // parameters. ground is updated below, so the value sent is the previous frame's.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
 
@@ -485,7 +485,7 @@ public class VegetaH : MonoBehaviour {
         if(col.tag == "danh")
         {
             // Only "danh" plays the hit sound, on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int ran = Random.Range(1, 9);

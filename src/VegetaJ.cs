@@ -112,13 +112,13 @@ public class VegetaJ : MonoBehaviour {
         }
 
         // Each copy scales its bar from its own mau, every frame.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // Only the owner sends animator state, in the exact order Aniim expects. ground is updated
         // below, so the sent value lags one frame.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x), SS);
         }
 
 
@@ -481,7 +481,7 @@ public class VegetaJ : MonoBehaviour {
         if (col.tag == "danh")
         {
             // Only "danh" plays the hit sound, on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int ran = Random.Range(1, 9);

@@ -76,14 +76,14 @@ public class WhiteOn : MonoBehaviour {
             chet = true;
         }
         
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
 
         
             // The argument order must match Aniim's parameter list. Speed is sent as the absolute
             // x velocity, so facing does not change the animation speed value.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, 
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, 
             Mathf.Abs(mybody.velocity.x));
         }
 
@@ -396,7 +396,7 @@ public class WhiteOn : MonoBehaviour {
             
             
             // Only "danh" plays the hit sound, and it plays on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt = true;
             hurt1 = true;

@@ -66,14 +66,14 @@ public class WhiteOnE : MonoBehaviour {
             // Nothing in this class clears chet once it is set.
             chet = true;
         }
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         if (GetComponent<PhotonView>().isMine)
         {
 
 
             // The argument order must match Aniim's parameter list. Speed is sent as the absolute
             // x velocity.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet,
             Mathf.Abs(mybody.velocity.x));
         }
         // The fighter counts as grounded when any collider on las lies within 0.1 units of ce.
@@ -381,7 +381,7 @@ public class WhiteOnE : MonoBehaviour {
         if (col.tag == "danh")
         {
             // Only "danh" plays the hit sound, and it plays on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
 
             hurt = true;
             hurt1 = true;

@@ -82,12 +82,12 @@ public class YohJ : MonoBehaviour
             chet = true;
         }
         // No value is passed, so each client scales the bar from its own copy of mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
         // Only the owner sends animator flags. Speed is unsigned because the sign of localScale.x
         // gives the facing.
         if (GetComponent<PhotonView>().isMine)
         {
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 
         }
 
@@ -381,8 +381,8 @@ public class YohJ : MonoBehaviour
         // skill speed is 0, so there is no knockback.
         if (col.tag == "danh")
         {
-            // Buffered, so clients joining later also hear it.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            // The owner's copy sends the hit sound to every client.
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true;
             hurt1 = true;
             int rand = UnityEngine.Random.Range(1, 9);

@@ -68,11 +68,11 @@ public class YughiH : MonoBehaviour
             chet = true;
         }
         // Every copy of this object sends the health bar refresh every frame, not only the owner.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         // The argument order must match this class's Aniim, which has no SS value.
         if (GetComponent<PhotonView>().isMine)
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All, ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
 
 
         // ground is sampled after the send above, so the animator receives the previous frame's
@@ -320,7 +320,7 @@ public class YughiH : MonoBehaviour
     {
         if (col.tag == "danh")
         {
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered);
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All);
             hurt = true; hurt1 = true;
             int kk = UnityEngine.Random.Range(1, 9);
             if (kk == 1)

@@ -56,7 +56,7 @@ public class YusukeH : MonoBehaviour {
 			chet = true;
 		}
 		// mau is not sent, so each client scales the bar from its local value.
-		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.AllBuffered);
+		GetComponent<PhotonView> ().RPC ("Mauu", PhotonTargets.All);
 		if (GetComponent<PhotonView> ().isMine) {
 			// Only the owner syncs animator state. ground is the previous frame's value at this
 			// point.

@@ -103,13 +103,13 @@ public class YusukeJ : MonoBehaviour
 
         // Sent from every instance every frame. Each receiver rescales its own copy's bar from its
         // local mau.
-        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.AllBuffered);
+        GetComponent<PhotonView>().RPC("Mauu", PhotonTargets.All);
 
         if (GetComponent<PhotonView>().isMine)
         {
             // Only the owner reports state. The flags go out before ground is refreshed below, so
             // remote animators get last frame's ground value.
-            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.AllBuffered,
+            GetComponent<PhotonView>().RPC("Aniim", PhotonTargets.All,
 ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         }
 
@@ -399,7 +399,7 @@ ground, att, sk1, sk2, sk3, hurt, die, hoi, chet, Mathf.Abs(mybody.velocity.x));
         if (col.tag == "danh" )
         {
             // Only "danh" hits play the hit sound, and they play it on every client.
-            GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.AllBuffered); 
+            if (GetComponent<PhotonView>().isMine) GetComponent<PhotonView>().RPC("AudiDau", PhotonTargets.All); 
             hurt = true;
             hurt1 = true;
             // The int overload of Random.Range excludes its upper bound, so ch runs from 1 to 8. A
