@@ -83,8 +83,7 @@ public class IkakkuP : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Re-pick when the list is empty or the chosen target has been destroyed. plaa[m] is read
-        // every frame further down, so a tagged "ene" object must exist by then.
+        // Re-pick when the list is empty or the chosen target has been destroyed.
         if(plaa.Length == 0 || (plaa.Length >0 && plaa[m] == null))
         {
             plaa = GameObject.FindGameObjectsWithTag("ene");
@@ -138,12 +137,12 @@ public class IkakkuP : MonoBehaviour
         // Each frame starts a coroutine that sets facing half a second later, so turning toward
         // the target lags by 0.5 s. The sign of localScale.x is what Movve and Attackk read as
         // facing.
-        if (transform.position.x > plaa[m].transform.position.x)
+        if (plaa.Length > 0 && transform.position.x > plaa[m].transform.position.x)
         {
             StartCoroutine(XOOay1());
 
         }
-        else
+        else if (plaa.Length > 0)
         {
             StartCoroutine(XOOay2());
 
