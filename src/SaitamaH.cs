@@ -292,8 +292,8 @@ public class SaitamaH : MonoBehaviour {
 						if (ground == true) {
 							t2 = 0;
 							sk2 = true;
-				// The presence check does a fresh lookup. SK2K2 itself reads plaa, which each
-				// receiving instance must already have found in Update.
+				// The presence check does a fresh lookup. SK2K2 looks plaa up itself where Update has
+				// not found it yet.
 				GameObject pla = GameObject.FindGameObjectWithTag ("ene");
 				if (pla != null) 
 				{
@@ -304,6 +304,12 @@ public class SaitamaH : MonoBehaviour {
 
 	[PunRPC]
 	void SK2K2(){
+		if (plaa == null) {
+			plaa = GameObject.FindGameObjectWithTag ("ene");
+		}
+		if (plaa == null) {
+			return;
+		}
 		// A 1000-unit step reaches the target in one call at any realistic distance, so this acts
 		// as a teleport.
 		transform.position = Vector3.MoveTowards (transform.position, new Vector3 (plaa.transform.position.x, plaa.transform.position.y, transform.position.z), 1000);
