@@ -37,6 +37,8 @@ public class FightTests
 		Host.Run (1.3f);
 		Control31 panel = (Control31)scene.Panel ();
 		Assert.Same (Object.FindObjectOfType<Pegas> (), panel.player);
+		// No fighter is tagged ene here, so the allies have no target and skip turning to one.
+		Assert.DoesNotContain (Host.Errors.Keys, e => e.Contains ("(ErennP.") || e.Contains ("(AokijiiP."));
 	}
 
 	[Theory]
