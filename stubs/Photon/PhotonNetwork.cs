@@ -3,7 +3,6 @@
 // answers reaches every behaviour of the scene as a message on the next frame.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public enum ClientState
@@ -84,16 +83,7 @@ public class PhotonView : MonoBehaviour
 		if (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient) {
 			return;
 		}
-		object[] args = parameters ?? new object[0];
-		foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour> ()) {
-			for (Type t = b.GetType (); t != null; t = t.BaseType) {
-				MethodInfo m = t.GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m != null && m.IsDefined (typeof(PunRPC), false) && m.GetParameters ().Length == args.Length) {
-					Host.Send (b, methodName, args);
-					break;
-				}
-			}
-		}
+		Host.SendMarked (gameObject, typeof(PunRPC), methodName, parameters ?? new object[0]);
 	}
 }
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -260,12 +259,7 @@ namespace UnityEngine
 
 		public void RPC (string name, RPCMode mode, params object[] args)
 		{
-			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour> ()) {
-				MethodInfo m = b.GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (m != null && m.IsDefined (typeof(UnityEngine.RPC), false)) {
-					Host.Send (b, name, args);
-				}
-			}
+			Host.SendMarked (gameObject, typeof(UnityEngine.RPC), name, args);
 		}
 	}
 

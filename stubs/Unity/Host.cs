@@ -261,6 +261,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Sends the message to every behaviour of the object whose method of that name bears
+		/// the mark, as a remote call reaches only the methods marked for it.</summary>
+		public static void SendMarked (GameObject go, Type mark, string method, params object[] args)
+		{
+			foreach (Component c in go.components.ToArray ()) {
+				MethodInfo m = c is MonoBehaviour && !c.destroyed ? Find (c.GetType (), method, args.Length) : null;
+				if (m != null && m.IsDefined (mark, false)) {
+					Send (c, method, args);
+				}
+			}
+		}
+
 		static MethodInfo Find (Type type, string name, int arity)
 		{
 			string key = type.FullName + "." + name + "/" + arity;
