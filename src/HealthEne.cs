@@ -25,19 +25,17 @@ public class HealthEne : MonoBehaviour {
 		}
 	}
 	public static void TruMau(){
-		Net.RPC ("TruMau1", RPCMode.AllBuffered);
+		Net.RPC ("TruMau1", RPCMode.AllBuffered, 1.5f*Time.deltaTime);
 	}
 	public static void TruNhiuMau(){
-		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered);
+		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered, 2.5f*Time.deltaTime);
 	}
 	[RPC]
-	void TruMau1(){
-		// The loss depends on the frame time of each receiver, so clients can end up with
-		// different totals.
-		Mau -= 1.5f*Time.deltaTime;
+	void TruMau1(float loss){
+		Mau -= loss;
 	}
 	[RPC]
-	void TruNhiuMau1(){
-		Mau -= 2.5f*Time.deltaTime;
+	void TruNhiuMau1(float loss){
+		Mau -= loss;
 	}
 }

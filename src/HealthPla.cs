@@ -24,18 +24,17 @@ public class HealthPla : MonoBehaviour {
 		}
 	}
 	public static void TruMau(){
-		Net.RPC ("TruMau1", RPCMode.AllBuffered);
+		Net.RPC ("TruMau1", RPCMode.AllBuffered, 1.5f*Time.deltaTime);
 	}
 	public static void TruNhiuMau(){
-		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered);
+		Net.RPC("TruNhiuMau1",RPCMode.AllBuffered, 2.5f*Time.deltaTime);
 	}
 	[RPC]
-	void TruMau1(){
-		// Like the enemy bar, each receiver takes off an amount tied to its own frame time.
-		Mau -= 1.5f*Time.deltaTime;
+	void TruMau1(float loss){
+		Mau -= loss;
 	}
 	[RPC]
-	void TruNhiuMau1(){
-		Mau -= 2.5f*Time.deltaTime;
+	void TruNhiuMau1(float loss){
+		Mau -= loss;
 	}
 }
